@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Commands;
-using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Settings;
@@ -28,7 +26,6 @@ using QUADATO.Harness.AppCore;
 
 using QUADATO.Harness.ProjectCore;
 
-using QUADATO.Harness.Core.Common;
 
 using QUADATO.Harness.Primitives;
 #endregion

@@ -11,12 +11,10 @@ using QUADATO.Harness.MathLib.Styling;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Reports;
-using QUADATO.Harness.ProjectCore.Reports.Accessories;
 using QUADATO.Harness.ProjectCore.Reports.Formaters;
 using QUADATO.Harness.Primitives.Grids;
 using QUADATO.Harness.Primitives.Grids.FlexGrid.Binders;
 using C1.Win.C1FlexGrid;
-using QUADATO.Harness.Core.Utils;
 using StringComparer=QUADATO.Harness.Common.StringComparer.StringComparer;
 
 namespace QUADATO.Harness.Report.Binders

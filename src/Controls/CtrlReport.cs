@@ -19,15 +19,11 @@ using QUADATO.Harness.Common.Extensions;
 using QUADATO.Harness.Common.IoC;
 using QUADATO.Harness.Common.LrsSystem;
 using QUADATO.Harness.Core;
-using QUADATO.Harness.Core.Common;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Core.Events;
 using QUADATO.Harness.Core.Lampy;
 using QUADATO.Harness.Core.Lrs;
 using QUADATO.Harness.Core.Settings;
-using QUADATO.Harness.Core.SocketServerClient;
-using QUADATO.Harness.Graphics;
-using QUADATO.Harness.Graphics.Selection;
 using QUADATO.Harness.IO;
 using QUADATO.Harness.Primitives;
 using QUADATO.Harness.Primitives.ActionControls;
@@ -37,9 +33,7 @@ using QUADATO.Harness.Primitives.Grids.FlexGrid.Binders;
 using QUADATO.Harness.Primitives.Forms;
 using QUADATO.Harness.Primitives.Utils;
 using QUADATO.Harness.ProjectCore;
-using QUADATO.Harness.ProjectCore.IoC;
 using QUADATO.Harness.ProjectCore.Occurrences;
-using QUADATO.Harness.ProjectCore.Occurrences.Designer;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Reports.Reporters;
 using QUADATO.Harness.Report;
@@ -1136,6 +1130,7 @@ namespace QUADATO.Harness.Report.Controls
             this.acGotoSource.CParent = this.components;
             this.langRes1.SetLRSable(this.acGotoSource, QUADATO.Harness.Common.LrsSystem.LRSOption.NoLRS);
             this.acGotoSource.Name = "acGotoSource";
+            this.acGotoSource.Execute += new System.EventHandler(this.btnGotoSource_Click);
             // 
             // cmReportGrid
             // 
