@@ -61,7 +61,7 @@ namespace C1.Win.C1FlexGrid
         private bool _visible = true;
         internal Column(C1FlexGrid grid) { Grid = grid; }
 
-        public string Name { get; set; }
+        public string Name { get; set; } = string.Empty;
         public string Caption { get => Head?.ToString(); set { Head = value; Grid.Redraw(); } }
         public Type DataType { get; set; }
         public bool AllowEditing { get; set; } = true;
