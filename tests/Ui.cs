@@ -11,6 +11,7 @@ namespace QUADATO.Harness.Report.Tests
     /// <summary>Runs test code on one STA thread, where all the windows of the tests live.</summary>
     public static class Ui
     {
+        private static Exception _answerError;
         private static readonly BlockingCollection<System.Action> Work = new BlockingCollection<System.Action>();
 
         static Ui()
@@ -27,8 +28,14 @@ namespace QUADATO.Harness.Report.Tests
             {
                 Work.Add(() =>
                 {
-                    try { test(); } catch (Exception ex) { error = ex; }
-                    finally { done.Set(); }
+                    try { test(); }
+                    catch (Exception ex) { error = ex; }
+                    finally
+                    {
+                        error = _answerError ?? error;
+                        _answerError = null;
+                        done.Set();
+                    }
                 });
                 done.Wait();
             }
@@ -36,7 +43,7 @@ namespace QUADATO.Harness.Report.Tests
                 throw new Exception(error.Message, error);
         }
 
-        /// <summary>Answers the next modal dialog of type T (found among the open forms) while it is shown.</summary>
+        /// <summary>Answers the next modal dialog of type T while it is shown; a failure there closes it and fails the test.</summary>
         public static void WhenShown<T>(Action<T> answer) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
@@ -46,7 +53,8 @@ namespace QUADATO.Harness.Report.Tests
                     if (f is T form && form.Visible)
                     {
                         timer.Stop();
-                        answer(form);
+                        try { answer(form); }
+                        catch (Exception ex) { _answerError = ex; form.Close(); }
                         return;
                     }
             };

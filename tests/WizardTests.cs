@@ -1,0 +1,62 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using QUADATO.Harness.Core.Controls;
+using QUADATO.Harness.Primitives.Grids.FlexGrid;
+using QUADATO.Harness.Primitives.StdControls;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Reports.Reporters;
+using QUADATO.Harness.Report.Forms;
+using Xunit;
+
+namespace QUADATO.Harness.Report.Tests
+{
+    public class WizardTests
+    {
+        [Fact]
+        public void The_wizard_checks_the_name_and_gives_the_chosen_type_name_and_harnesses() => Ui.Run(() =>
+        {
+            FlexProject project = Host.NewProject();
+            File.WriteAllText(Path.Combine(project.Location, "Taken.hxr"), "");
+            var wizard = new WizNewReport("Report1", project, project.Variants[0], null);
+            Ui.WhenShown<WizNewReport>(_ =>
+            {
+            var wiz = wizard.Find<Wizard>("wizReport");
+            Button Button(string text) => wiz.Controls.OfType<Button>().Single(b => b.Text == text);
+            var name = wizard.Find<TextBoxStd>("txtName");
+
+            name.Text = " ";
+            Assert.False(Button("Next >").Enabled);
+            name.Text = "Taken";
+            FlexMessageBox.Answer = DialogResult.OK;
+            Button("Next >").PerformClick();
+            Assert.Equal("wzpName", wiz.SelectedPage.Name);
+            name.Text = "Wires";
+            Button("Next >").PerformClick();
+            Button("Next >").PerformClick();
+            var types = wizard.Find<ListBox>("lbReportType");
+            types.SelectedIndex = FlexReport.GetAllReporterTypes().ToList().IndexOf(typeof(WireListReporter));
+            Button("Next >").PerformClick();
+            Assert.Equal("wzpHarness", wiz.SelectedPage.Name);
+
+            var grid = wizard.Find<FlexFlexGrid>("flxHarnessWSP");
+            var all = wizard.Find<CheckBoxStd>("chkAllHarnesses");
+            grid.ClickCell(1, 0);
+            Assert.Equal(CheckState.Indeterminate, all.CheckState);
+            grid.ClickCell(2, 0);
+            grid.ClickCell(3, 0);
+            Assert.Equal(CheckState.Checked, all.CheckState);
+            grid.ClickCell(3, 0);
+            Button("Next >").PerformClick();
+            Button("Finish").PerformClick();
+            });
+            Assert.Equal(DialogResult.OK, wizard.ShowDialog());
+            Assert.Equal(typeof(WireListReporter), wizard.Reporter);
+            Assert.Equal("Wires", wizard.ReportName);
+            Assert.Equal(new[] { "hn-1", "hn-2" }, wizard.GetReportSource().Select(s => s.ReportedObjectID));
+            FlexMessageBox.Answer = null;
+            wizard.Dispose();
+        });
+    }
+}
