@@ -1,0 +1,98 @@
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using QUADATO.Harness.AppCore.Navigators;
+using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Reports.Reporters;
+using QUADATO.Harness.Report.Commands;
+using Xunit;
+
+namespace QUADATO.Harness.Report.Tests
+{
+    /// <summary>The report document in the host: licence gates, navigators, save, template, close.</summary>
+    public class DocumentTests
+    {
+        [Fact]
+        public void Export_report_externally_and_copy_are_behind_the_trial_check_but_the_menu_copy_is_not() => Ui.Run(() =>
+        {
+            DocReport doc = Host.Open(Host.NewReport(Host.NewProject(), typeof(ConnectorReporter)));
+            var actions = doc.GetExposedActions();
+            Assert.All(new[] { "ExportReport", "ReportExternally", "Copy2Clipboard" }, name => Assert.False(actions.Single(a => a.Name == name).Enabled));
+            Assert.True(actions.Single(a => a.Name == "SelectAllReport").Enabled);
+
+            Clipboard.Clear();
+            doc.Grid().ClickCell(2, 1);
+            var menu = doc.Control().Controls.OfType<ContextMenuBar>().Single().Items[0];
+            menu.SubItems.Single(i => i.Name == "cmToClipbrdToolStripMenuItem").RaiseClick();
+            string[] lines = Clipboard.GetText().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+            Assert.StartsWith("Name\tOccType", lines[0]);
+            Assert.StartsWith("X2\tConnector", lines[1]);
+            Assert.Equal(2, lines.Length);
+            doc.Close();
+        });
+
+        [Fact]
+        public void An_edit_in_the_general_info_panel_reaches_the_report_on_validation() => Ui.Run(() =>
+        {
+            FlexReport report = Host.NewReport(Host.NewProject(), typeof(ConnectorReporter));
+            DocReport doc = Host.Open(report);
+            var info = (NvgGeneralInfoRevision)doc.SideBarItems.Single(i => i.ID == "General_Info").Panel;
+            info.Controls.OfType<TextBox>().ElementAt(2).Text = "Connectors of harness 1";
+            Assert.True(doc.Modified);
+            doc.SaveDocument(false, new StringBuilder(), new StringBuilder());
+            Assert.Equal("Connectors of harness 1", report.CommonProps.Description);
+            doc.Close();
+        });
+
+        [Fact]
+        public void Saving_stops_at_the_non_commercial_check() => Ui.Run(() =>
+        {
+            FlexReport report = Host.NewReport(Host.NewProject(), typeof(ConnectorReporter));
+            DocReport doc = Host.Open(report);
+            string written = File.ReadAllText(report.Path);
+            doc.Grid().ClickCell(0, 2, MouseButtons.Left, 3);
+            Assert.True(doc.Modified);
+            Assert.False(doc.SaveDocument(true, new StringBuilder(), new StringBuilder()));
+            Assert.Equal(written, File.ReadAllText(report.Path));
+            Assert.False(File.Exists(report.BackupPath));
+            Assert.True(doc.Modified);
+            doc.Close();
+        });
+
+        [Fact]
+        public void Save_as_template_in_silent_mode_writes_a_template_of_the_active_report() => Ui.Run(() =>
+        {
+            FlexProject project = Host.NewProject();
+            DocReport doc = Host.Open(Host.NewReport(project, typeof(SurfaceProtectionReporter)));
+            string path = Path.Combine(project.Location, "Protections.hxrt");
+            var cmd = new CmdRepSaveAsTemplate(null, path);
+            cmd.Execute();
+            cmd.Dispose();
+            var template = new FlexReportTemplate(path, project);
+            template.Read(DataReaderRequest.AllData);
+            Assert.IsType<SurfaceProtectionReporter>(template.Reporter);
+            Assert.Equal(new FlexReport(project, "From template", null, path).Reporter.Formater.RepColumns.Select(c => c.ColumnID),
+                template.Reporter.Formater.RepColumns.Select(c => c.ColumnID));
+            doc.Close();
+        });
+
+        [Fact]
+        public void Closing_resets_the_flags_releases_the_data_and_deletes_the_backup_only_when_writable() => Ui.Run(() =>
+        {
+            FlexProject project = Host.NewProject();
+            foreach (bool readOnly in new[] { false, true })
+            {
+                FlexReport report = Host.NewReport(project, typeof(CableReporter), "hn-2");
+                report.IsOpenAsReadOnly = readOnly;
+                File.WriteAllText(report.BackupPath, "backup");
+                DocReport doc = Host.Open(report);
+                doc.Close();
+                Assert.False(report.IsOpened || report.IsOpenAsReadOnly);
+                Assert.Empty(report.Reporter.Formater);
+                Assert.Equal(readOnly, File.Exists(report.BackupPath));
+            }
+        });
+    }
+}
