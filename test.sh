@@ -4,7 +4,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build QUADATO.Harness.Report.slnx -nologo -v q -clp:ErrorsOnly
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner="${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 set +e
 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/Debug/net48/QUADATO.Harness.Report.Tests.dll -noshadow -nocolor -parallel none -xml tests/result.xml
 code=$?

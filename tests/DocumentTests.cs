@@ -73,7 +73,7 @@ namespace QUADATO.Harness.Report.Tests
             var template = new FlexReportTemplate(path, project);
             template.Read(DataReaderRequest.AllData);
             Assert.IsType<SurfaceProtectionReporter>(template.Reporter);
-            Assert.Equal(new FlexReport(project, "From template", null, path).Reporter.Formater.RepColumns.Select(c => c.ColumnID),
+            Assert.Equal(new FlexReport(project, "From template", typeof(SurfaceProtectionReporter), path).Reporter.Formater.RepColumns.Select(c => c.ColumnID),
                 template.Reporter.Formater.RepColumns.Select(c => c.ColumnID));
             doc.Close();
         });

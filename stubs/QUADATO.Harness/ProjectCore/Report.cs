@@ -87,11 +87,12 @@ namespace QUADATO.Harness.ProjectCore
     {
         private List<IDataSource> _sources = new List<IDataSource>();
 
-        /// <summary>A new report of a reporter type, or of the reporter (columns and sort) of a template.</summary>
+        /// <summary>A new report of a reporter type; a template of that type gives its reporter (columns and sort).</summary>
         public FlexReport(FlexProject project, string name, Type reporterType, string templatePath = null)
             : this(project, FlexIOBase.BuildPath(project.Location, name + ".hxr"))
         {
-            Reporter = string.IsNullOrEmpty(templatePath) ? (BaseReporter)Activator.CreateInstance(reporterType) : Read(templatePath, project).Reporter;
+            BaseReporter template = string.IsNullOrEmpty(templatePath) ? null : Read(templatePath, project).Reporter;
+            Reporter = template?.GetType() == reporterType ? template : (BaseReporter)Activator.CreateInstance(reporterType);
         }
 
         private FlexReport(FlexProject project, string path)
