@@ -8,15 +8,12 @@ using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Reports.Reporters;
 using QUADATO.Harness.Report.Controls;
 using Xunit;
-using C1Column = C1.Win.C1FlexGrid.Column;
 
 namespace QUADATO.Harness.Report.Tests
 {
     /// <summary>The report grid: opening, sorting, dragging, selecting and searching a report.</summary>
     public class GridTests
     {
-        private static int Col(QUADATO.Harness.Primitives.Grids.FlexGrid.FlexFlexGrid grid, string name) => grid.Cols.Cast<C1Column>().Single(c => c.Name == name).Index;
-
         [Fact]
         public void Opening_a_report_numbers_rows_styles_headers_and_sums_and_shows_colours_and_yes_no() => Ui.Run(() =>
         {
@@ -29,7 +26,7 @@ namespace QUADATO.Harness.Report.Tests
             Assert.True(sum.Style.Font.Bold);
             Assert.Equal(new[] { "yes", "yes", "" }, grid.Column("Sealed").Take(3));
             string swatch = null;
-            grid.OwnerDrawCell += (s, e) => { if (e.Row == 1 && e.Col == Col(grid, "Colour") && e.Image != null) swatch = e.Text; };
+            grid.OwnerDrawCell += (s, e) => { if (e.Row == 1 && e.Col == grid.Col("Colour") && e.Image != null) swatch = e.Text; };
             grid.Refresh();
             Assert.Equal("Black", swatch);
             bom.Close();
@@ -47,11 +44,11 @@ namespace QUADATO.Harness.Report.Tests
             FlexReport report = Host.NewReport(Host.NewProject(), typeof(AggregatedBOMReporter));
             DocReport doc = Host.Open(report);
             var grid = doc.Grid();
-            grid.ClickCell(0, Col(grid, "Name"));
+            grid.ClickCell(0, grid.Col("Name"));
             Assert.Equal(new[] { "Boot X10", "Cover X1", "Relay K1", "Seal plug", "Seal X1", "Tape 1", "W1", "X1", "X10", "Total" }, grid.Column("Name"));
-            grid.ClickCell(0, Col(grid, "Name"));
+            grid.ClickCell(0, grid.Col("Name"));
             Assert.Equal(new[] { "X10", "X1", "W1", "Tape 1", "Seal X1", "Seal plug", "Relay K1", "Cover X1", "Boot X10", "Total" }, grid.Column("Name"));
-            grid.ClickCell(0, Col(grid, "Quantity"));
+            grid.ClickCell(0, grid.Col("Quantity"));
             Assert.Equal(new[] { "1", "1", "1", "1", "1", "1", "1", "2", "3", "12" }, grid.Column("Quantity"));
             Assert.Equal(new[] { "Quantity", "1" }, new[] { report.Reporter.Formater.SortColumnName, report.Reporter.Formater.SortColumnType.ToString() });
 
@@ -68,7 +65,7 @@ namespace QUADATO.Harness.Report.Tests
             DocReport doc = Host.Open(report);
             var grid = doc.Grid();
             Assert.False(doc.Modified);
-            grid.ClickCell(0, Col(grid, "Name"), MouseButtons.Left, Col(grid, "Pins"));
+            grid.ClickCell(0, grid.Col("Name"), MouseButtons.Left, grid.Col("Pins"));
             Assert.Equal(new[] { "OccType", "LibID", "Pins", "Name" }, report.Reporter.Formater.RepColumns.Take(4).Select(c => c.ColumnID));
             Assert.True(doc.Modified);
             doc.Close();
@@ -96,7 +93,7 @@ namespace QUADATO.Harness.Report.Tests
                 panel.Find<CheckBoxX>("chAddToSelected").Checked = add;
                 panel.Find<CheckBoxX>("chCaseSensitive").Checked = caseSensitive;
                 panel.Find<ButtonX>("btnSearch").PerformClick();
-                return string.Join(",", grid.GetSelectedRows().Select(r => grid[r.Index, Col(grid, "Name")]));
+                return string.Join(",", grid.GetSelectedRows().Select(r => grid[r.Index, grid.Col("Name")]));
             }
             Assert.Equal("X1", Search("x1"));
             Assert.Equal("X1,X10", Search("x1", all: true));

@@ -52,9 +52,11 @@ namespace QUADATO.Harness.Report.Tests
             form.Dispose();
         }
 
+        public static int Col(this FlexFlexGrid grid, string name) => grid.Cols.Cast<C1.Win.C1FlexGrid.Column>().Single(c => c.Name == name).Index;
+
         /// <summary>The cell texts of one column, data rows only.</summary>
         public static string[] Column(this FlexFlexGrid grid, string name) =>
-            Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed).Select(r => grid[r, grid.Cols.Cast<C1.Win.C1FlexGrid.Column>().Single(c => c.Name == name).Index]?.ToString()).ToArray();
+            Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed).Select(r => grid[r, grid.Col(name)]?.ToString()).ToArray();
 
         public static T Find<T>(this Control root, string name) where T : Control => (T)root.Controls.Find(name, true).Single();
 

@@ -23,16 +23,14 @@ namespace QUADATO.Harness.Report.Tests
     /// <summary>Reports built from the project's designers: accessory sort, configuration, update, go to source, sources, translation.</summary>
     public class ReportTests
     {
-        private static int Col(FlexFlexGrid grid, string name) => grid.Cols.Cast<C1Column>().Single(c => c.Name == name).Index;
-
         [Fact]
         public void A_caption_click_on_an_accessory_report_keeps_accessories_under_their_masters() => Ui.Run(() =>
         {
             DocReport doc = Host.Open(Host.NewReport(Host.NewProject(), typeof(AccessoryReporter)));
             var grid = doc.Grid();
-            grid.ClickCell(0, Col(grid, "Name"));
+            grid.ClickCell(0, grid.Col("Name"));
             Assert.Equal(new[] { "X1", "Cover X1", "Seal X1", "Seal plug", "X10", "Boot X10", "Others", "Total" }, grid.Column("Name"));
-            grid.ClickCell(0, Col(grid, "Name"));
+            grid.ClickCell(0, grid.Col("Name"));
             Assert.Equal(new[] { "Others", "X10", "Boot X10", "X1", "Seal X1", "Seal plug", "Cover X1", "Total" }, grid.Column("Name"));
             doc.Close();
         });
@@ -158,7 +156,7 @@ namespace QUADATO.Harness.Report.Tests
             StudioSettings.Instance.Commit(report.Settings);
             var grid = doc.Grid();
             Assert.All(grid.Column("OccType"), t => Assert.Equal("Stecker", t));
-            Assert.Equal("Kontakte", grid[0, Col(grid, "Pins")]);
+            Assert.Equal("Kontakte", grid[0, grid.Col("Pins")]);
 
             report.Settings.TranslationDictionary = new TransDictinarySetting();
             StudioSettings.Instance.Commit(report.Settings);
