@@ -52,11 +52,11 @@ namespace Example
 
         public ReportWindow(FlexReport report)
         {
-            Text = "Report " + report.Name;
             Size = new System.Drawing.Size(1100, 700);
             report.IsOpened = true;
             _doc = new DocReport(new BaseUIProvider(), false) { FlexDataSource = report, Dock = DockStyle.Fill };
             _doc.OpenDocument();
+            Text = _doc.DocName;
 
             var toolbar = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, Padding = new Padding(2) };
             foreach (var group in _doc.GetExposedActions().GroupBy(a => a.Group))

@@ -145,11 +145,6 @@ namespace QUADATO.Harness.AppCore.Documents
             return _exposed;
         }
 
-        public void SetActive(bool active)
-        {
-            if (active) ActivateDocument(); else DeActivateDocument();
-        }
-
         /// <summary>Validates every control, then writes the document; true when it was written.</summary>
         public virtual bool SaveDocument(bool backup, StringBuilder err, StringBuilder warnings)
         {
@@ -184,8 +179,6 @@ namespace QUADATO.Harness.AppCore.Documents
             if (entity != null && File.Exists(entity.Path))
                 File.Copy(entity.Path, entity.BackupPath, true);
         }
-
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData) => _alp_Main.ProcessKey(keyData, true) || base.ProcessCmdKey(ref msg, keyData);
 
         protected override void Dispose(bool disposing)
         {

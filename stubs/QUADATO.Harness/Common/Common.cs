@@ -29,7 +29,7 @@ namespace QUADATO.Harness.Common
         }
     }
 
-    public enum UNIT_CLASS { U_NONE, UNIT_CLASS_TEXT, U_LENGTH, U_COUNT }
+    public enum UNIT_CLASS { U_NONE, UNIT_CLASS_TEXT }
 
     public class StringPair
     {

@@ -15,8 +15,8 @@ namespace QUADATO.Harness.ProjectCore
     public enum DataReaderStatus { ReaderOff, ReaderOn, AllDataRead }
     public enum DataReaderRequest { AllData }
     public enum ArrangeType { Designer, WorkSpace, Workdesk }
-    public enum FlexDocType { Designer, WorkArea, WorkDesk }
-    public enum OccurrenceType { Others, Part, Connector, Wire, Cable, Bundle, SurfaceProtection, SpecialComponent, Accessory }
+    public enum FlexDocType { WorkArea, WorkDesk }
+    public enum OccurrenceType { Others, Connector, Wire, Cable, Bundle, SurfaceProtection, SpecialComponent, Accessory }
 
     /// <summary>Live objects by their ids (occurrences and documents register themselves).</summary>
     public static class SelfControler<T> where T : class
