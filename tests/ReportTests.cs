@@ -36,7 +36,7 @@ namespace QUADATO.Harness.Report.Tests
         });
 
         [Fact]
-        public void Configuring_the_report_with_a_column_hidden_rebuilds_the_grid_without_it() => Ui.Run(() =>
+        public void Configuring_the_report_rebuilds_the_grid_without_a_hidden_column_and_without_sorting_when_it_is_off() => Ui.Run(() =>
         {
             DocReport doc = Host.Open(Host.NewReport(Host.NewProject(), typeof(ConnectorReporter)));
             var grid = doc.Grid();
@@ -44,12 +44,15 @@ namespace QUADATO.Harness.Report.Tests
             {
                 var columns = editor.Find<CheckedListBox>("lstColumns");
                 columns.SetItemChecked(columns.Items.Cast<ReportColumn>().ToList().FindIndex(c => c.ColumnID == "Description"), false);
+                editor.Find<CheckBox>("chkAllowSorting").Checked = false;
                 editor.Find<Button>("btnOK").PerformClick();
             });
             grid.ClickCell(0, 1, MouseButtons.Right);
             Assert.DoesNotContain(grid.Cols.Cast<C1Column>(), c => c.Name == "Description");
             Assert.Contains(grid.Cols.Cast<C1Column>(), c => c.Name == "Sealed");
             Assert.True(doc.Modified);
+            grid.ClickCell(0, grid.Col("Pins"));
+            Assert.Equal(new[] { "X1", "X2", "X10" }, grid.Column("Name"));
             doc.Close();
         });
 
