@@ -86,17 +86,20 @@ namespace QUADATO.Harness.Report.Tests
         {
             FlexProject project = Host.NewProject();
             FlexDesigner designer = project.Designers[0];
-            string GoTo(FlexReport report, string row)
+            string GoTo(FlexReport report, string row, int sortClicks = 0)
             {
                 DocReport doc = Host.Open(report);
                 designer.SelectSet.Clear();
                 designer.FitToSelectSet();
                 doc.Grid().ClickCell(Array.IndexOf(doc.Grid().Column("Name"), row) + 1, 1);
+                for (int i = 0; i < sortClicks; i++)
+                    doc.Grid().ClickCell(0, doc.Grid().Col("Name"));
                 doc.GetExposedActions().Single(a => a.Name == "GotoSource").PerformClick();
                 doc.Close();
                 return string.Join(",", designer.SelectSet.Select(o => o.Name)) + "|" + string.Join(",", designer.FittedTo.Select(o => o.Name));
             }
             Assert.Equal("X10|X10", GoTo(Host.NewReport(project, typeof(ConnectorReporter)), "X10"));
+            Assert.Equal("X1|X1", GoTo(Host.NewReport(project, typeof(ConnectorReporter)), "X1", sortClicks: 2));
             Assert.Equal("X1,X2|X1,X2", GoTo(Host.NewReport(project, typeof(AggregatedBOMReporter)), "X1"));
             Assert.Equal("B1|B1", GoTo(Host.NewReport(project, typeof(SurfaceProtectionReporter)), "Tape 1"));
             Assert.Equal("Seal X1|X1", GoTo(Host.NewReport(project, typeof(AccessoryReporter)), "Seal X1"));

@@ -16,7 +16,7 @@ namespace C1.Win.C1FlexGrid
         private int _updating, _dragCol = -1;
         private BorderStyleEnum _border = BorderStyleEnum.FixedSingle;
         internal int DefaultColWidth = 80;
-        internal int CursorRow = -1;
+        internal Row Cursor; // the row last clicked or selected; it moves with its row when rows are sorted
 
         public C1FlexGrid()
         {
@@ -46,7 +46,7 @@ namespace C1.Win.C1FlexGrid
         public SelectionModeEnum SelectionMode { get; set; }
         public EditFlags EditOptions { get; set; }
         public DrawModeEnum DrawMode { get; set; }
-        public int RowSel => CursorRow;
+        public int RowSel => Cursor != null && Rows.List.Contains(Cursor) ? Cursor.Index : -1;
 
         protected Color HeaderBackColor = SystemColors.Control;
         protected Color AlternateBackColor = Color.Empty;
@@ -115,7 +115,7 @@ namespace C1.Win.C1FlexGrid
         public void Select(int row, int col, int rowSel, int colSel, bool show)
         {
             foreach (var r in Rows) r.SetSelected(r.Index >= Math.Min(row, rowSel) && r.Index <= Math.Max(row, rowSel) && r.Index >= Rows.Fixed);
-            CursorRow = rowSel;
+            Cursor = Rows[rowSel];
             Redraw();
             RaiseSelChange();
         }
@@ -123,7 +123,7 @@ namespace C1.Win.C1FlexGrid
         public void DeselectAll()
         {
             foreach (var r in Rows) r.SetSelected(false);
-            CursorRow = -1;
+            Cursor = null;
             Redraw();
             RaiseSelChange();
         }
@@ -299,7 +299,7 @@ namespace C1.Win.C1FlexGrid
                 Rows[row].SetSelected(!Rows[row].Selected);
             else
                 foreach (var r in Rows) r.SetSelected(r.Index == row);
-            CursorRow = row;
+            Cursor = Rows[row];
             Redraw();
             RaiseSelChange();
         }

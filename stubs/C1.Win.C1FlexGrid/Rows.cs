@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 
 namespace C1.Win.C1FlexGrid
 {
@@ -44,7 +45,7 @@ namespace C1.Win.C1FlexGrid
         public bool Selected
         {
             get => _selected;
-            set { _selected = value; if (value) Grid.CursorRow = Index; Grid.Redraw(); Grid.RaiseSelChange(); }
+            set { _selected = value; if (value) Grid.Cursor = this; Grid.Redraw(); Grid.RaiseSelChange(); }
         }
 
         internal void SetSelected(bool value) => _selected = value;
@@ -91,8 +92,10 @@ namespace C1.Win.C1FlexGrid
             set
             {
                 while (List.Count < value) List.Add(new Row(_grid) { Index = List.Count });
+                bool selectionLost = List.Skip(value).Any(r => r.Selected || r == _grid.Cursor);
                 if (List.Count > value) List.RemoveRange(value, List.Count - value);
                 _grid.Redraw();
+                if (selectionLost) _grid.RaiseSelChange();
             }
         }
 
