@@ -346,11 +346,12 @@ namespace QUADATO.Harness.ProjectCore.Reports.Formaters
             ClientSize = new System.Drawing.Size(330, 350);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
-            foreach (ReportColumn c in formater.AvailableColumns)
+            List<ReportColumn> available = formater.AvailableColumns;
+            foreach (ReportColumn c in available)
                 _columns.Items.Add(c, formater.RepColumns.Contains(c));
             _sort.Items.Add("(none)");
-            _sort.Items.AddRange(formater.AvailableColumns.ToArray());
-            _sort.SelectedIndex = Math.Max(0, formater.AvailableColumns.FindIndex(c => c.ColumnID == formater.SortType.ColumnID) + 1);
+            _sort.Items.AddRange(available.ToArray());
+            _sort.SelectedIndex = Math.Max(0, available.FindIndex(c => c.ColumnID == formater.SortType.ColumnID) + 1);
             _descending.Checked = formater.SortType.Descending;
             _allowSorting.Checked = formater.AllowSorting;
             var up = new Button { Text = "Up", Left = 236, Top = 8, Width = 80 };
