@@ -7,7 +7,8 @@ namespace Example
     /// <summary>
     /// A little project built in code, with stable ids: a plain designer (go to source is allowed
     /// there) and a workdesk (the licence gates it), harnesses, a cable unit, an electrical
-    /// configuration, and occurrences with text, number, colour and yes/no properties.
+    /// configuration, and occurrences with text, number, colour and yes/no properties, parts with
+    /// accessories (one of them in another harness than its master).
     /// </summary>
     public static class SampleProject
     {
@@ -38,6 +39,8 @@ namespace Example
             Add(designer, "hn-1", new BaseOccurrence("occ-s1", "Relay K1", OccurrenceType.SpecialComponent, "RELAY-1", "2"), 1, new FlexColor(0, 0, 0), false, "Starter relay");
             Add(designer, "hn-2", new BaseOccurrence("occ-c1", "C1", OccurrenceType.Cable, "CAB-3x0.75", "1"), 2000, new FlexColor(128, 128, 128), false, "Sensor cable");
             Add(designer, "hn-2", new BaseOccurrence("occ-x3", "X3", OccurrenceType.Connector, "CON-4", "B"), 4, new FlexColor(255, 0, 0), true, "4-pin housing");
+            // An accessory in another harness than its master: a report of Harness 2 alone shows it under "Others".
+            Add(designer, "hn-2", new OccAttachedPart("occ-a5", "Clip X10", x10, "CLIP-4", "1"), 1, new FlexColor(0, 0, 0), false, "Cable clip");
             Add(designer, "cu-1", new BaseOccurrence("occ-c2", "C2", OccurrenceType.Cable, "CAB-2x1", "1"), 500, new FlexColor(0, 0, 0), true, "Battery cable");
 
             var workdesk = new FlexWorkdesk("dsk-1", "Workdesk 1");

@@ -2,9 +2,11 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using DevComponents.DotNetBar;
 using QUADATO.Harness.AppCore.Navigators;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Reports.Formaters;
 using QUADATO.Harness.ProjectCore.Reports.Reporters;
 using QUADATO.Harness.Report.Commands;
 using Xunit;
@@ -34,13 +36,18 @@ namespace QUADATO.Harness.Report.Tests
         });
 
         [Fact]
-        public void An_edit_in_the_general_info_panel_reaches_the_report_on_validation() => Ui.Run(() =>
+        public void Edits_in_the_properties_and_general_info_panels_reach_the_report_on_validation() => Ui.Run(() =>
         {
             FlexReport report = Host.NewReport(Host.NewProject(), typeof(ConnectorReporter));
             DocReport doc = Host.Open(report);
+            var properties = (NvgProperties)doc.SideBarItems.Single(i => i.ID == "Props").Panel;
+            properties.Controls.OfType<CheckBox>().Single().Checked = true;
+            Assert.True(doc.Modified);
+            doc.SaveDocument(false, new StringBuilder(), new StringBuilder());
+            Assert.True(report.CommonProps.ExtPreview);
+
             var info = (NvgGeneralInfoRevision)doc.SideBarItems.Single(i => i.ID == "General_Info").Panel;
             info.Controls.OfType<TextBox>().ElementAt(2).Text = "Connectors of harness 1";
-            Assert.True(doc.Modified);
             doc.SaveDocument(false, new StringBuilder(), new StringBuilder());
             Assert.Equal("Connectors of harness 1", report.CommonProps.Description);
             doc.Close();
@@ -65,7 +72,11 @@ namespace QUADATO.Harness.Report.Tests
         public void Save_as_template_in_silent_mode_writes_a_template_of_the_active_report() => Ui.Run(() =>
         {
             FlexProject project = Host.NewProject();
-            DocReport doc = Host.Open(Host.NewReport(project, typeof(SurfaceProtectionReporter)));
+            FlexReport report = Host.NewReport(project, typeof(SurfaceProtectionReporter));
+            DocReport doc = Host.Open(report);
+            doc.Grid().ClickCell(0, 2, MouseButtons.Left, 3);
+            doc.Grid().ClickCell(0, 2);
+            doc.Grid().ClickCell(0, 2);
             string path = Path.Combine(project.Location, "Protections.hxrt");
             var cmd = new CmdRepSaveAsTemplate(null, path);
             cmd.Execute();
@@ -73,8 +84,10 @@ namespace QUADATO.Harness.Report.Tests
             var template = new FlexReportTemplate(path, project);
             template.Read(DataReaderRequest.AllData);
             Assert.IsType<SurfaceProtectionReporter>(template.Reporter);
-            Assert.Equal(new FlexReport(project, "From template", typeof(SurfaceProtectionReporter), path).Reporter.Formater.RepColumns.Select(c => c.ColumnID),
-                template.Reporter.Formater.RepColumns.Select(c => c.ColumnID));
+            string Layout(ReportFormater f) => string.Join(",", f.RepColumns.Select(c => c.ColumnID)) + "|" + f.SortColumnName + "|" + f.SortColumnType;
+            Assert.Equal("Name,LibID,OccType", string.Join(",", report.Reporter.Formater.RepColumns.Take(3).Select(c => c.ColumnID)));
+            Assert.Equal(Layout(report.Reporter.Formater), Layout(template.Reporter.Formater));
+            Assert.Equal(new[] { "Formatter" }, XElement.Load(path).Elements().Select(e => e.Name.LocalName));
             doc.Close();
         });
 
@@ -84,10 +97,12 @@ namespace QUADATO.Harness.Report.Tests
             FlexProject project = Host.NewProject();
             foreach (bool readOnly in new[] { false, true })
             {
-                FlexReport report = Host.NewReport(project, typeof(CableReporter), "hn-2");
-                report.IsOpenAsReadOnly = readOnly;
+                string path = Host.NewReport(project, typeof(CableReporter), "hn-2").Path;
+                new FileInfo(path).IsReadOnly = readOnly;
+                FlexReport report = FlexReport.Read(path, project);
                 File.WriteAllText(report.BackupPath, "backup");
                 DocReport doc = Host.Open(report);
+                Assert.Equal(!readOnly, doc.GetExposedActions().Single(a => a.Name == "Save").Enabled);
                 doc.Close();
                 Assert.False(report.IsOpened || report.IsOpenAsReadOnly);
                 Assert.Empty(report.Reporter.Formater);

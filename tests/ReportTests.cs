@@ -24,35 +24,57 @@ namespace QUADATO.Harness.Report.Tests
     public class ReportTests
     {
         [Fact]
-        public void A_caption_click_on_an_accessory_report_keeps_accessories_under_their_masters() => Ui.Run(() =>
+        public void A_caption_click_on_an_accessory_report_keeps_accessories_under_their_masters_and_orphans_under_others() => Ui.Run(() =>
         {
-            DocReport doc = Host.Open(Host.NewReport(Host.NewProject(), typeof(AccessoryReporter)));
+            FlexProject project = Host.NewProject();
+            DocReport doc = Host.Open(Host.NewReport(project, typeof(AccessoryReporter)));
             var grid = doc.Grid();
             grid.ClickCell(0, grid.Col("Name"));
             Assert.Equal(new[] { "X1", "Cover X1", "Seal X1", "Seal plug", "X10", "Boot X10", "Others", "Total" }, grid.Column("Name"));
             grid.ClickCell(0, grid.Col("Name"));
             Assert.Equal(new[] { "Others", "X10", "Boot X10", "X1", "Seal X1", "Seal plug", "Cover X1", "Total" }, grid.Column("Name"));
             doc.Close();
+
+            DocReport orphans = Host.Open(Host.NewReport(project, typeof(AccessoryReporter), "hn-2"));
+            grid = orphans.Grid();
+            grid.ClickCell(0, grid.Col("Name"));
+            Assert.Equal(new[] { "Others", "Clip X10", "Total" }, grid.Column("Name"));
+            grid.ClickCell(0, grid.Col("Name"));
+            Assert.Equal(new[] { "Others", "Clip X10", "Total" }, grid.Column("Name"));
+            orphans.Close();
         });
 
         [Fact]
-        public void Configuring_the_report_rebuilds_the_grid_without_a_hidden_column_and_without_sorting_when_it_is_off() => Ui.Run(() =>
+        public void Configuring_the_report_hides_a_column_switches_sorting_and_updates_for_a_column_no_entry_holds() => Ui.Run(() =>
         {
-            DocReport doc = Host.Open(Host.NewReport(Host.NewProject(), typeof(ConnectorReporter)));
+            FlexReport report = Host.NewReport(Host.NewProject(), typeof(ConnectorReporter));
+            DocReport doc = Host.Open(report);
             var grid = doc.Grid();
-            Ui.WhenShown<ReportFormaterEditor>(editor =>
+            void Configure(bool showDescription, bool allowSorting)
             {
-                var columns = editor.Find<CheckedListBox>("lstColumns");
-                columns.SetItemChecked(columns.Items.Cast<ReportColumn>().ToList().FindIndex(c => c.ColumnID == "Description"), false);
-                editor.Find<CheckBox>("chkAllowSorting").Checked = false;
-                editor.Find<Button>("btnOK").PerformClick();
-            });
-            grid.ClickCell(0, 1, MouseButtons.Right);
+                Ui.WhenShown<ReportFormaterEditor>(editor =>
+                {
+                    var columns = editor.Find<CheckedListBox>("lstColumns");
+                    columns.SetItemChecked(columns.Items.Cast<ReportColumn>().ToList().FindIndex(c => c.ColumnID == "Description"), showDescription);
+                    editor.Find<CheckBox>("chkAllowSorting").Checked = allowSorting;
+                    editor.Find<Button>("btnOK").PerformClick();
+                });
+                grid.ClickCell(0, 1, MouseButtons.Right);
+            }
+            Configure(false, false);
             Assert.DoesNotContain(grid.Cols.Cast<C1Column>(), c => c.Name == "Description");
             Assert.Contains(grid.Cols.Cast<C1Column>(), c => c.Name == "Sealed");
             Assert.True(doc.Modified);
             grid.ClickCell(0, grid.Col("Pins"));
             Assert.Equal(new[] { "X1", "X2", "X10" }, grid.Column("Name"));
+
+            report.UpdateReport();
+            Assert.All(report.Reporter.Formater, e => Assert.False(e.Properties.ContainsKey("Description")));
+            Configure(true, true);
+            Assert.Equal(new[] { "12-pin housing", "12-pin housing", "4-pin housing" }, grid.Column("Description"));
+            Assert.False(report.Reporter.Formater.ReportUpdateRequired);
+            grid.ClickCell(0, grid.Col("Pins"));
+            Assert.Equal(new[] { "X10", "X1", "X2" }, grid.Column("Name"));
             doc.Close();
         });
 

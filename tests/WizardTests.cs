@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
 using QUADATO.Harness.Core.Controls;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
@@ -56,6 +57,37 @@ namespace QUADATO.Harness.Report.Tests
             Assert.Equal("Wires", wizard.ReportName);
             Assert.Equal(new[] { "hn-1", "hn-2" }, wizard.GetReportSource().Select(s => s.ReportedObjectID));
             FlexMessageBox.Answer = null;
+            wizard.Dispose();
+        });
+
+        [Fact]
+        public void The_wizard_opened_from_a_designer_lists_its_harnesses_ticked_and_finishes_on_the_harness_page() => Ui.Run(() =>
+        {
+            FlexProject project = Host.NewProject();
+            var workspace = new FlexWorkspace("wsp-1", "Workspace 1") { CurrentElConfigurationID = "ec-1" };
+            workspace.Harnesses.Add(new FlexHarness("hn-8", "Harness 8", false));
+            workspace.Harnesses.Add(new FlexHarness("hn-9", "Harness 9", false));
+            workspace.ElConfigurations.Add(new ElConfiguration("ec-1", "Left hand drive"));
+            project.Designers.Add(workspace);
+            project.Variants[0].Designers.Add(workspace);
+            var wizard = new WizNewReport("Report1", project, null, workspace);
+            Ui.WhenShown<WizNewReport>(_ =>
+            {
+                var wiz = wizard.Find<Wizard>("wizReport");
+                Button Button(string text) => wiz.Controls.OfType<Button>().Single(b => b.Text == text);
+                while (wiz.SelectedPage.Name != "wzpHarness" && Button("Next >").Enabled)
+                    Button("Next >").PerformClick();
+                Assert.Equal("wzpHarness", wiz.SelectedPage.Name);
+                var grid = wizard.Find<FlexFlexGrid>("flxHarnessWSP");
+                Assert.Equal(new object[] { "Harness 8", CheckEnum.Checked, "Harness 9", CheckEnum.Checked },
+                    Enumerable.Range(1, grid.Rows.Count - 1).SelectMany(r => new[] { grid[r, 1], grid.GetCellCheck(r, 0) }));
+                Assert.True(Button("Finish").Enabled);
+                grid.ClickCell(2, 0);
+                Button("Finish").PerformClick();
+            });
+            Assert.Equal(DialogResult.OK, wizard.ShowDialog());
+            ReportSource source = wizard.GetReportSource().Single();
+            Assert.Equal(("hn-8", "wsp-1", "ec-1"), (source.ReportedObjectID, source.ParentID, source.ElConfigId));
             wizard.Dispose();
         });
     }

@@ -9,7 +9,7 @@ using QUADATO.Harness.ProjectCore;
 
 namespace QUADATO.Harness.AppCore.Navigators
 {
-    /// <summary>A panel of labelled text boxes; every edit raises ContentChanged.</summary>
+    /// <summary>A panel of labelled text boxes and check boxes; every edit raises ContentChanged.</summary>
     public class NavigatorPanel : UserControl
     {
         private int _top = 4;
@@ -20,11 +20,13 @@ namespace QUADATO.Harness.AppCore.Navigators
         {
             Controls.Add(new Label { Text = label, Left = 4, Top = _top, AutoSize = true });
             var box = new TextBox { Text = text, Left = 4, Top = _top + 16, Width = Width - 8, Multiline = multiline, Height = multiline ? 80 : 20, Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top, ScrollBars = multiline ? ScrollBars.Vertical : ScrollBars.None };
-            box.TextChanged += (s, e) => ContentChanged?.Invoke(this, EventArgs.Empty);
+            box.TextChanged += (s, e) => OnContentChanged();
             Controls.Add(box);
             _top += box.Height + 22;
             return box;
         }
+
+        protected void OnContentChanged() => ContentChanged?.Invoke(this, EventArgs.Empty);
     }
 
     public class NvgGeneralInfoRevision : NavigatorPanel
@@ -57,6 +59,7 @@ namespace QUADATO.Harness.AppCore.Navigators
             _preview = AddField("Preview:", report.CommonProps.Preview, true);
             _preview.ReadOnly = true;
             _extPreview = new CheckBox { Text = "External preview", Left = 4, Top = _preview.Bottom + 4, AutoSize = true, Checked = report.CommonProps.ExtPreview };
+            _extPreview.CheckedChanged += (s, e) => OnContentChanged();
             Controls.Add(_extPreview);
         }
 
@@ -94,7 +97,7 @@ namespace QUADATO.Harness.Actuator.Commands.BaseCommands
                         return;
                     path = dialog.FileName;
                 }
-            (BaseStudioDoc.ActiveDocument?.FlexDataSource as FlexReport)?.WriteTo(path);
+            (BaseStudioDoc.ActiveDocument?.FlexDataSource as FlexReport)?.WriteTemplateTo(path);
         }
 
         public abstract object Clone();

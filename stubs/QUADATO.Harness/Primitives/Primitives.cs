@@ -148,7 +148,8 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
 
     /// <summary>
     /// Binds a grid to a data source of TRow items, one grid row per item. Setting Grid hooks the
-    /// grid's events, resets the columns to the fixed ones, adds the columns and loads the rows.
+    /// grid's events, resets the columns to the fixed ones and the sorting to the grid's default,
+    /// adds the columns and loads the rows.
     /// </summary>
     public abstract class FlexBinderRowReadOnly<TData, TRow> : IDisposable where TData : class, IEnumerable<TRow>
     {
@@ -166,6 +167,7 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
                 _grid = value;
                 SetupGridEvents();
                 _grid.Cols.Count = _grid.Cols.Fixed;
+                _grid.AllowSorting = AllowSortingEnum.SingleColumn;
                 SetColumns();
                 Load();
             }

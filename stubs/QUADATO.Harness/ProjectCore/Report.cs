@@ -1,6 +1,6 @@
 // Stand-in for the host application's report documents (QUADATO.Harness.ProjectCore.FlexReport and
 // friends): a report is built from the occurrences of its sources by its reporter and kept in a
-// plain XML file <name>.hxr in the project folder; a template <name>.hxrt has the same form.
+// plain XML file <name>.hxr in the project folder; a template <name>.hxrt holds its reporter part only.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -86,12 +86,13 @@ namespace QUADATO.Harness.ProjectCore
     public class FlexReport : ICommonDocProps
     {
         private List<IDataSource> _sources = new List<IDataSource>();
+        private BaseReporter _reporter;
 
         /// <summary>A new report of a reporter type; a template of that type gives its reporter (columns and sort).</summary>
         public FlexReport(FlexProject project, string name, Type reporterType, string templatePath = null)
             : this(project, FlexIOBase.BuildPath(project.Location, name + ".hxr"))
         {
-            BaseReporter template = string.IsNullOrEmpty(templatePath) ? null : Read(templatePath, project).Reporter;
+            BaseReporter template = string.IsNullOrEmpty(templatePath) ? null : ReadReporter(XElement.Load(templatePath));
             Reporter = template?.GetType() == reporterType ? template : (BaseReporter)Activator.CreateInstance(reporterType);
         }
 
@@ -106,7 +107,16 @@ namespace QUADATO.Harness.ProjectCore
         public string Name { get; }
         public string Path { get; }
         public string BackupPath => Path + ".bak";
-        public BaseReporter Reporter { get; private set; }
+        public BaseReporter Reporter
+        {
+            get => _reporter;
+            private set
+            {
+                _reporter = value;
+                _reporter.Formater.SourceEntries = BuildEntries;
+            }
+        }
+
         public ReportDataSources DataSources => new ReportDataSources(this);
         public IEnumerable<BaseReportEntry> Parts => Reporter.Formater.Where(e => e.OrigID != null);
         public DateTime LastUpdated { get; private set; }
@@ -147,12 +157,7 @@ namespace QUADATO.Harness.ProjectCore
         /// <summary>Rebuilds the entries from the occurrences of the sources (of the source's configuration when it has one).</summary>
         public bool UpdateReport()
         {
-            var data = new List<SourceData>();
-            foreach (ReportSource s in ReportSources)
-                if (GetDesigner(s) is FlexDesigner d)
-                    data.Add(new SourceData(s, d, d.Occurrences.Where(o => (s.SourceType != DerivationSourceDataType.Main || o.OwnerID == s.ReportedObjectID)
-                        && (s.ElConfigId == null || o.ElConfigIDs.Count == 0 || o.ElConfigIDs.Contains(s.ElConfigId))).ToList()));
-            Reporter.Formater.SetEntries(Reporter.Build(data).ToList());
+            Reporter.Formater.SetEntries(BuildEntries());
             LastUpdated = Clock.Now();
             foreach (ReportSource s in ReportSources)
                 s.Updated = LastUpdated;
@@ -169,6 +174,22 @@ namespace QUADATO.Harness.ProjectCore
             DataSaved?.Invoke(this, EventArgs.Empty);
             return true;
         }
+
+        /// <summary>The entries the reporter builds now from the occurrences of the sources (of the source's configuration when it has one).</summary>
+        private List<BaseReportEntry> BuildEntries()
+        {
+            var data = new List<SourceData>();
+            foreach (ReportSource s in ReportSources)
+            {
+                if (GetDesigner(s) is FlexDesigner d)
+                    data.Add(new SourceData(s, d, d.Occurrences.Where(o => Takes(s, o)).ToList()));
+            }
+            return Reporter.Build(data).ToList();
+        }
+
+        private static bool Takes(ReportSource s, BaseOccurrence o) =>
+            (s.SourceType != DerivationSourceDataType.Main || o.OwnerID == s.ReportedObjectID)
+            && (s.ElConfigId == null || o.ElConfigIDs.Count == 0 || o.ElConfigIDs.Contains(s.ElConfigId));
 
         public void DisposeData() => Reporter.Formater.SetEntries(new List<BaseReportEntry>());
 
@@ -191,32 +212,44 @@ namespace QUADATO.Harness.ProjectCore
                 Process.Start(program, (args + " \"" + file + "\"").Trim());
         }
 
-        /// <summary>Writes the whole report (reporter, columns, sort, sources, entries) as plain XML.</summary>
+        /// <summary>Writes the whole report (reporter, columns, sort, properties, settings, sources, entries) as plain XML.</summary>
         public void WriteTo(string path)
         {
-            ReportFormater f = Reporter.Formater;
-            new XElement("Report", new XAttribute("reporter", Reporter.GetType().FullName), new XAttribute("lastUpdated", LastUpdated.ToString("o")),
-                new XElement("CommonProps", Attrs(("createdBy", CommonProps.CreatedBy), ("lastModifiedBy", CommonProps.LastModifiedBy), ("description", CommonProps.Description),
-                    ("revision", CommonProps.RevisionText), ("preview", CommonProps.Preview), ("extPreview", CommonProps.ExtPreview.ToString())),
-                    CommonProps.CustomProps.Select(p => new XElement("Prop", Attrs(("n", p.Key), ("v", p.Value))))),
-                new XElement("Settings", Attrs(("translate", Settings.TranslationDictionary.Enabled.ToString()), ("lang", Settings.TranslationDictionary.LanguageShortCut))),
-                new XElement("Formatter", Attrs(("allowSorting", f.AllowSorting.ToString()), ("sortColumn", f.SortColumnName), ("sortType", f.SortColumnType.ToString()),
-                    ("defaultSort", f.SortType.ColumnID), ("defaultDescending", f.SortType.Descending.ToString())),
-                    f.RepColumns.Select(c => new XElement("Column", Attrs(("id", c.ColumnID), ("name", c.ColumnName), ("format", c.ColumnFormat.ToString()), ("userDefined", c.UserDefined.ToString()))))),
-                ReportSources.Cast<ReportSource>().Select(s => new XElement("Source", Attrs(("id", s.ReportedObjectID), ("name", s.ReportedObjectName), ("type", s.SourceType.ToString()),
-                    ("parentId", s.ParentID), ("parentName", s.ParentName), ("parentType", s.ParentType.ToString()), ("elConfig", s.ElConfigId), ("updated", s.Updated.ToString("o"))))),
-                f.Select(e => new XElement("Entry", Attrs(("sum", (e is ReSum).ToString()), ("origId", e.OrigID), ("masterId", e.MasterID), ("header", e.IsHeader.ToString()),
-                    ("sortable", e.Sortable.ToString()), ("occType", e.OrigOccType.ToString())),
-                    e.Properties.Select(p => PropXml("P", p)), e.UserDefinedProperties.Select(p => PropXml("U", p))))
-            ).Save(path);
+            XElement x = ReporterXml();
+            x.Add(new XAttribute("lastUpdated", LastUpdated.ToString("o")));
+            x.Add(new XElement("CommonProps",
+                Attrs(("createdBy", CommonProps.CreatedBy), ("lastModifiedBy", CommonProps.LastModifiedBy),
+                    ("description", CommonProps.Description), ("revision", CommonProps.RevisionText),
+                    ("preview", CommonProps.Preview), ("extPreview", CommonProps.ExtPreview.ToString())),
+                CommonProps.CustomProps.Select(p => new XElement("Prop", Attrs(("n", p.Key), ("v", p.Value))))));
+            x.Add(new XElement("Settings",
+                Attrs(("translate", Settings.TranslationDictionary.Enabled.ToString()),
+                    ("lang", Settings.TranslationDictionary.LanguageShortCut))));
+            x.Add(ReportSources.Cast<ReportSource>().Select(s => new XElement("Source",
+                Attrs(("id", s.ReportedObjectID), ("name", s.ReportedObjectName), ("type", s.SourceType.ToString()),
+                    ("parentId", s.ParentID), ("parentName", s.ParentName), ("parentType", s.ParentType.ToString()),
+                    ("elConfig", s.ElConfigId), ("updated", s.Updated.ToString("o"))))));
+            x.Add(Reporter.Formater.Select(e => new XElement("Entry",
+                Attrs(("sum", (e is ReSum).ToString()), ("origId", e.OrigID), ("masterId", e.MasterID),
+                    ("header", e.IsHeader.ToString()), ("sortable", e.Sortable.ToString()), ("occType", e.OrigOccType.ToString())),
+                e.Properties.Select(p => PropXml("P", p)),
+                e.UserDefinedProperties.Select(p => PropXml("U", p)))));
+            x.Save(path);
         }
 
-        /// <summary>Reads a report or template file written by WriteTo.</summary>
+        /// <summary>Writes the report's template: the reporter type and the formatter's columns, sort and allow-sorting.</summary>
+        public void WriteTemplateTo(string path) => ReporterXml().Save(path);
+
+        /// <summary>Reads a report file written by WriteTo; a read-only file opens read-only.</summary>
         public static FlexReport Read(string path, FlexProject project)
         {
             XElement x = XElement.Load(path);
-            var report = new FlexReport(project, path) { LastUpdated = DateTime.Parse((string)x.Attribute("lastUpdated"), null, DateTimeStyles.RoundtripKind) };
-            report.Reporter = (BaseReporter)Activator.CreateInstance(typeof(FlexReport).Assembly.GetType((string)x.Attribute("reporter"), true));
+            var report = new FlexReport(project, path)
+            {
+                Reporter = ReadReporter(x),
+                LastUpdated = DateTime.Parse((string)x.Attribute("lastUpdated"), null, DateTimeStyles.RoundtripKind),
+                IsOpenAsReadOnly = new FileInfo(path).IsReadOnly
+            };
             XElement cp = x.Element("CommonProps");
             report.CommonProps = new CommonDocProps
             {
@@ -226,18 +259,10 @@ namespace QUADATO.Harness.ProjectCore
             };
             XElement st = x.Element("Settings");
             report.Settings.TranslationDictionary = new TransDictinarySetting { Enabled = (bool)st.Attribute("translate"), LanguageShortCut = (string)st.Attribute("lang") ?? "" };
-            XElement fx = x.Element("Formatter");
-            ReportFormater f = report.Reporter.Formater;
-            f.AllowSorting = (bool)fx.Attribute("allowSorting");
-            f.SortColumnName = (string)fx.Attribute("sortColumn");
-            f.SortColumnType = (int)fx.Attribute("sortType");
-            f.SortType = new ReportColumnSort((string)fx.Attribute("defaultSort"), (bool)fx.Attribute("defaultDescending"));
-            f.RepColumns = fx.Elements("Column").Select(c => new ReportColumn((string)c.Attribute("id"), (string)c.Attribute("name"),
-                (ColumnFormating)Enum.Parse(typeof(ColumnFormating), (string)c.Attribute("format")), (bool)c.Attribute("userDefined"))).ToList();
             report._sources = x.Elements("Source").Select(s => (IDataSource)new ReportSource((string)s.Attribute("id"), (string)s.Attribute("name"), Parse((string)s.Attribute("type")),
                 (string)s.Attribute("parentId"), (string)s.Attribute("parentName"), Parse((string)s.Attribute("parentType")), (string)s.Attribute("elConfig"))
             { Updated = DateTime.Parse((string)s.Attribute("updated"), null, DateTimeStyles.RoundtripKind) }).ToList();
-            f.SetEntries(x.Elements("Entry").Select(e =>
+            report.Reporter.Formater.SetEntries(x.Elements("Entry").Select(e =>
             {
                 BaseReportEntry entry = (bool)e.Attribute("sum") ? new ReSum() : new BaseReportEntry();
                 entry.OrigID = (string)e.Attribute("origId");
@@ -250,6 +275,35 @@ namespace QUADATO.Harness.ProjectCore
                 return entry;
             }).ToList());
             return report;
+        }
+
+        /// <summary>Reads the reporter of a report or template file: its type and the formatter's columns and sort.</summary>
+        internal static BaseReporter ReadReporter(XElement x)
+        {
+            var reporter = (BaseReporter)Activator.CreateInstance(typeof(FlexReport).Assembly.GetType((string)x.Attribute("reporter"), true));
+            XElement fx = x.Element("Formatter");
+            ReportFormater f = reporter.Formater;
+            f.AllowSorting = (bool)fx.Attribute("allowSorting");
+            f.SortColumnName = (string)fx.Attribute("sortColumn");
+            f.SortColumnType = (int)fx.Attribute("sortType");
+            f.SortType = new ReportColumnSort((string)fx.Attribute("defaultSort"), (bool)fx.Attribute("defaultDescending"));
+            f.RepColumns = fx.Elements("Column").Select(c => new ReportColumn((string)c.Attribute("id"), (string)c.Attribute("name"),
+                (ColumnFormating)Enum.Parse(typeof(ColumnFormating), (string)c.Attribute("format")), (bool)c.Attribute("userDefined"))).ToList();
+            return reporter;
+        }
+
+        /// <summary>The reporter type and the formatter's columns and sort, which is all a template holds.</summary>
+        private XElement ReporterXml()
+        {
+            ReportFormater f = Reporter.Formater;
+            return new XElement("Report", new XAttribute("reporter", Reporter.GetType().FullName),
+                new XElement("Formatter",
+                    Attrs(("allowSorting", f.AllowSorting.ToString()), ("sortColumn", f.SortColumnName),
+                        ("sortType", f.SortColumnType.ToString()), ("defaultSort", f.SortType.ColumnID),
+                        ("defaultDescending", f.SortType.Descending.ToString())),
+                    f.RepColumns.Select(c => new XElement("Column",
+                        Attrs(("id", c.ColumnID), ("name", c.ColumnName), ("format", c.ColumnFormat.ToString()),
+                            ("userDefined", c.UserDefined.ToString()))))));
         }
 
         private XElement DataXml() => new XElement("Report", new XAttribute("name", Name),
@@ -280,17 +334,16 @@ namespace QUADATO.Harness.ProjectCore
         }
     }
 
-    /// <summary>A report template (*.hxrt): a report file whose reporter, columns and sort a new report takes.</summary>
+    /// <summary>A report template (*.hxrt): the reporter, columns and sort that a new report takes.</summary>
     public class FlexReportTemplate : IDisposable
     {
         private readonly string _path;
-        private readonly FlexProject _project;
 
-        public FlexReportTemplate(string path, FlexProject project) { _path = path; _project = project; }
+        public FlexReportTemplate(string path, FlexProject project) { _path = path; }
 
         public BaseReporter Reporter { get; private set; }
 
-        public void Read(DataReaderRequest request) => Reporter = FlexReport.Read(_path, _project).Reporter;
+        public void Read(DataReaderRequest request) => Reporter = FlexReport.ReadReporter(XElement.Load(_path));
 
         public void Dispose() => Reporter = null;
     }

@@ -191,7 +191,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Reporters
             }
             foreach (BaseOccurrence master in all.Where(o => MasterOf(o) == null && all.Any(a => MasterOf(a) == o)))
                 AddWithAccessories(master, string.Empty);
-            rows.Add(new BaseReportEntry { OrigOccType = OccurrenceType.Others, Properties = { ["Name"] = new Property("Others") } });
+            rows.Add(new BaseReportEntry { OrigID = "others", OrigOccType = OccurrenceType.Others, Properties = { ["Name"] = new Property("Others") } });
             foreach (BaseOccurrence orphan in all.Where(o => MasterOf(o) != null && !all.Contains(MasterOf(o))))
                 AddWithAccessories(orphan, MasterOf(orphan).ID);
             rows.Add(new ReSum { Properties = { ["Name"] = new Property("Total"), ["Quantity"] = new Property((double)rows.Count(r => r.Properties.ContainsKey("Quantity"))) } });
@@ -261,17 +261,34 @@ namespace QUADATO.Harness.ProjectCore.Reports.Formaters
         public bool ReportUpdateRequired { get; set; }
         public ReportColumnSort SortType { get; set; } = new ReportColumnSort(null, false);
 
-        /// <summary>Every column the entries have values for, the shown ones first.</summary>
-        public List<ReportColumn> AvailableColumns => RepColumns.Concat(_entries.SelectMany(e => e.Properties)
-            .Where(p => RepColumns.All(c => c.ColumnID != p.Key)).GroupBy(p => p.Key).Select(g => NewColumn(g.Key, g.First().Value))).ToList();
+        /// <summary>The entries the report's reporter builds from its sources now; set by the report.</summary>
+        internal Func<List<BaseReportEntry>> SourceEntries { get; set; }
 
-        /// <summary>Takes new entries; a formatter without columns takes one per property, in order of appearance.</summary>
+        /// <summary>Every column the entries or the report's sources now have values for, the shown ones first.</summary>
+        public List<ReportColumn> AvailableColumns
+        {
+            get
+            {
+                IEnumerable<BaseReportEntry> sourceEntries = SourceEntries?.Invoke() ?? new List<BaseReportEntry>();
+                return RepColumns.Concat(ColumnsNotShown(_entries.Concat(sourceEntries))).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Takes new entries; a formatter without columns takes one per property, in order of
+        /// appearance, and one with columns keeps in each entry the values of its columns only.
+        /// </summary>
         public void SetEntries(List<BaseReportEntry> entries)
         {
             _entries = entries;
             _originals.Clear();
             if (RepColumns.Count == 0)
-                RepColumns = AvailableColumns;
+                RepColumns = ColumnsNotShown(entries).ToList();
+            foreach (BaseReportEntry e in entries)
+            {
+                foreach (string id in e.Properties.Keys.Where(id => RepColumns.All(c => c.ColumnID != id)).ToList())
+                    e.Properties.Remove(id);
+            }
             Sort(SortType);
         }
 
@@ -320,6 +337,10 @@ namespace QUADATO.Harness.ProjectCore.Reports.Formaters
 
         public IEnumerator<BaseReportEntry> GetEnumerator() => _entries.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        private IEnumerable<ReportColumn> ColumnsNotShown(IEnumerable<BaseReportEntry> entries) =>
+            entries.SelectMany(e => e.Properties).Where(p => RepColumns.All(c => c.ColumnID != p.Key))
+                .GroupBy(p => p.Key).Select(g => NewColumn(g.Key, g.First().Value));
 
         private static ReportColumn NewColumn(string id, Property p) =>
             new ReportColumn(id, id, p.Value is FlexColor ? ColumnFormating.BrushType : p.Value is bool ? ColumnFormating.BoolCross : ColumnFormating.Default);
