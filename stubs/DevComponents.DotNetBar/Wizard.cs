@@ -18,8 +18,7 @@ namespace DevComponents.DotNetBar
 
     public class WizardPageChangeEventArgs : EventArgs
     {
-        public WizardPageChangeEventArgs(WizardPage oldPage, WizardPage newPage) { OldPage = oldPage; NewPage = newPage; }
-        public WizardPage OldPage { get; }
+        public WizardPageChangeEventArgs(WizardPage newPage) { NewPage = newPage; }
         public WizardPage NewPage { get; }
     }
 
@@ -110,7 +109,7 @@ namespace DevComponents.DotNetBar
             {
                 var old = _selected;
                 Show(value);
-                if (old != value) WizardPageChanged?.Invoke(this, new WizardPageChangeEventArgs(old, value));
+                if (old != value) WizardPageChanged?.Invoke(this, new WizardPageChangeEventArgs(value));
             }
         }
 
