@@ -7,11 +7,10 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    /// <summary>Items of a bar or menu; Changed tells the owner to rebuild.</summary>
+    /// <summary>Items of a bar or menu; AddRange, the only way the module adds items, raises Changed to tell the owner to rebuild.</summary>
     public class ItemCollection : List<BaseItem>
     {
         internal event EventHandler Changed;
-        public new void Add(BaseItem item) { base.Add(item); Changed?.Invoke(this, EventArgs.Empty); }
         public new void AddRange(IEnumerable<BaseItem> items) { base.AddRange(items); Changed?.Invoke(this, EventArgs.Empty); }
     }
 
