@@ -201,15 +201,12 @@ namespace QUADATO.Harness.AppCore.Controls
 
         public SideBarItem(string id, string ns, string label, Control panel, eSideBarGlobalItems slot, bool b1, string helpTopic)
         {
-            ID = id; Namespace = ns; Label = label; Panel = panel; Slot = slot; HelpTopic = helpTopic;
+            ID = id; Label = label; Panel = panel;
         }
 
         public string ID { get; }
-        public string Namespace { get; }
         public string Label { get; }
         public Control Panel { get; }
-        public eSideBarGlobalItems Slot { get; }
-        public string HelpTopic { get; }
     }
 
     /// <summary>A control hosted by a document; its Modified flag marks the document modified.</summary>
