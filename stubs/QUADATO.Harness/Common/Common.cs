@@ -99,14 +99,12 @@ namespace QUADATO.Harness.Common.StringComparer
 
 namespace QUADATO.Harness.Common.IoC
 {
-    public enum LifeDefinition { Transient, Singleton }
+    public enum LifeDefinition { Transient }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class IoCRegisterAttribute : Attribute
     {
-        public IoCRegisterAttribute(Type contract, LifeDefinition life) { Contract = contract; Life = life; }
-        public Type Contract { get; }
-        public LifeDefinition Life { get; }
+        public IoCRegisterAttribute(Type contract, LifeDefinition life) { }
     }
 }
 
