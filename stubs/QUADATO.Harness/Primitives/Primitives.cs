@@ -141,9 +141,8 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid.Binders
     /// <summary>The tag of one grid row: the bound item.</summary>
     public class RowData<T>
     {
-        public RowData(T data, int level) { Data = data; Level = level; }
+        public RowData(T data, int level) { Data = data; }
         public T Data { get; }
-        public int Level { get; }
     }
 
     /// <summary>
