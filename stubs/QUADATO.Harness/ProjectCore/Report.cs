@@ -35,7 +35,7 @@ namespace QUADATO.Harness.ProjectCore
         public ReportSource(string id, string name, DerivationSourceDataType type, string parentId, string parentName, DerivationSourceDataType parentType, string elConfigId)
         {
             ReportedObjectID = id; ReportedObjectName = name; SourceType = type;
-            ParentID = parentId; ParentName = parentName; ParentType = parentType; ElConfigId = elConfigId;
+            ParentID = parentId; ParentName = parentName; ElConfigId = elConfigId;
         }
 
         public string ReportedObjectID { get; }
@@ -43,7 +43,6 @@ namespace QUADATO.Harness.ProjectCore
         public DerivationSourceDataType SourceType { get; }
         public string ParentID { get; }
         public string ParentName { get; }
-        public DerivationSourceDataType ParentType { get; }
         public string ElConfigId { get; }
         /// <summary>When the report last took data from this source.</summary>
         public DateTime Updated { get; set; }
@@ -204,7 +203,7 @@ namespace QUADATO.Harness.ProjectCore
                     ("defaultSort", f.SortType.ColumnID), ("defaultDescending", f.SortType.Descending.ToString())),
                     f.RepColumns.Select(c => new XElement("Column", Attrs(("id", c.ColumnID), ("name", c.ColumnName), ("format", c.ColumnFormat.ToString()), ("userDefined", c.UserDefined.ToString()))))),
                 ReportSources.Cast<ReportSource>().Select(s => new XElement("Source", Attrs(("id", s.ReportedObjectID), ("name", s.ReportedObjectName), ("type", s.SourceType.ToString()),
-                    ("parentId", s.ParentID), ("parentName", s.ParentName), ("parentType", s.ParentType.ToString()), ("elConfig", s.ElConfigId), ("updated", s.Updated.ToString("o"))))),
+                    ("parentId", s.ParentID), ("parentName", s.ParentName), ("elConfig", s.ElConfigId), ("updated", s.Updated.ToString("o"))))),
                 f.Select(e => new XElement("Entry", Attrs(("sum", (e is ReSum).ToString()), ("origId", e.OrigID), ("masterId", e.MasterID), ("header", e.IsHeader.ToString()),
                     ("sortable", e.Sortable.ToString()), ("occType", e.OrigOccType.ToString())),
                     e.Properties.Select(p => PropXml("P", p)), e.UserDefinedProperties.Select(p => PropXml("U", p))))
@@ -235,7 +234,7 @@ namespace QUADATO.Harness.ProjectCore
             f.RepColumns = fx.Elements("Column").Select(c => new ReportColumn((string)c.Attribute("id"), (string)c.Attribute("name"),
                 (ColumnFormating)Enum.Parse(typeof(ColumnFormating), (string)c.Attribute("format")), (bool)c.Attribute("userDefined"))).ToList();
             report._sources = x.Elements("Source").Select(s => (IDataSource)new ReportSource((string)s.Attribute("id"), (string)s.Attribute("name"), Parse((string)s.Attribute("type")),
-                (string)s.Attribute("parentId"), (string)s.Attribute("parentName"), Parse((string)s.Attribute("parentType")), (string)s.Attribute("elConfig"))
+                (string)s.Attribute("parentId"), (string)s.Attribute("parentName"), default, (string)s.Attribute("elConfig"))
             { Updated = DateTime.Parse((string)s.Attribute("updated"), null, DateTimeStyles.RoundtripKind) }).ToList();
             f.SetEntries(x.Elements("Entry").Select(e =>
             {
