@@ -231,10 +231,10 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
         public List<string> ElConfigIDs { get; } = new List<string>();
         public Dictionary<string, Property> Properties { get; } = new Dictionary<string, Property>();
         public FlexBaseOrganizer ParentOrganizer { get; internal set; }
-        public bool Visible { get; private set; } = true;
 
         public FlexBaseOrganizer GetParentOrganizer() => ParentOrganizer;
-        public void SetVisibility(bool visible, object view) => Visible = visible;
+        /// <summary>No designer canvas is drawn, so there is nothing to show or hide.</summary>
+        public void SetVisibility(bool visible, object view) { }
 
         public BaseOccurrence Set(string property, object value)
         {
