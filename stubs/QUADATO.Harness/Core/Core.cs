@@ -66,7 +66,7 @@ namespace QUADATO.Harness.Core.Events
         }
     }
 
-    public enum FlexEventResult { EventOnChange, EventOnCommitChanges, EventOnCancel }
+    public enum FlexEventResult { EventOnCommitChanges }
 
     public class EPEventArg : EventArgs
     {
