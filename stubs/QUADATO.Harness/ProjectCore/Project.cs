@@ -182,7 +182,7 @@ namespace QUADATO.Harness.ProjectCore
 
         public static FlexProject CurrentProject { get; set; }
         public string Location { get; }
-        public bool IsFilesystemReadOnly { get; set; }
+        public bool IsFilesystemReadOnly => false;
         public List<FlexDesigner> Designers { get; } = new List<FlexDesigner>();
         public List<FlexVariant> Variants { get; } = new List<FlexVariant>();
 
