@@ -56,7 +56,7 @@ namespace Example
             report.IsOpened = true;
             _doc = new DocReport(new BaseUIProvider(), false) { FlexDataSource = report, Dock = DockStyle.Fill };
             _doc.OpenDocument();
-            Text = _doc.DocName;
+            Text = report.Name;
 
             var toolbar = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, Padding = new Padding(2) };
             foreach (var group in _doc.GetExposedActions().GroupBy(a => a.Group))

@@ -108,7 +108,6 @@ namespace QUADATO.Harness.AppCore.Documents
         /// <summary>The document that was activated last.</summary>
         public static BaseStudioDoc ActiveDocument { get; private set; }
 
-        public string DocName => _docName;
         public bool Modified { get; set; }
         public List<SideBarItem> SideBarItems { get; } = new List<SideBarItem>();
 
