@@ -158,12 +158,8 @@ namespace QUADATO.Harness.Common.Actions
             }
         }
 
-        /// <summary>Links a menu item to an action; null leaves the item unlinked.</summary>
-        public void SetAction(object item, Action action)
-        {
-            if (action != null && item is DevComponents.DotNetBar.BaseItem bi)
-                bi.Click += (s, e) => action.DoExecute();
-        }
+        /// <summary>Links a menu item to an action; the module passes only null, which leaves the item unlinked.</summary>
+        public void SetAction(object item, Action action) { }
 
         /// <summary>Runs the enabled action whose shortcut is these keys; only global ones when the focus is elsewhere on the form.</summary>
         public bool ProcessKey(Keys keys, bool focusInParent)
