@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -13,6 +14,7 @@ namespace QUADATO.Harness.Report.Tests
     {
         private static Exception _answerError;
         private static readonly BlockingCollection<System.Action> Work = new BlockingCollection<System.Action>();
+        private static readonly Stack<System.Action> CleanUps = new Stack<System.Action>();
 
         static Ui()
         {
@@ -32,6 +34,11 @@ namespace QUADATO.Harness.Report.Tests
                     catch (Exception ex) { error = ex; }
                     finally
                     {
+                        while (CleanUps.Count > 0)
+                        {
+                            try { CleanUps.Pop()(); }
+                            catch (Exception ex) { error = error ?? ex; }
+                        }
                         error = _answerError ?? error;
                         _answerError = null;
                         done.Set();
@@ -43,10 +50,14 @@ namespace QUADATO.Harness.Report.Tests
                 throw new Exception(error.Message, error);
         }
 
-        /// <summary>Answers the next modal dialog of type T while it is shown; a failure there closes it and fails the test.</summary>
+        /// <summary>Runs cleanUp when the running test ends, passed or failed (last registered, first run); call it inside Run.</summary>
+        public static void AtEnd(System.Action cleanUp) => CleanUps.Push(cleanUp);
+
+        /// <summary>Answers the next modal dialog of type T shown during the test; a failure there closes it and fails the test.</summary>
         public static void WhenShown<T>(Action<T> answer) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            AtEnd(timer.Dispose);
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
