@@ -15,7 +15,14 @@ namespace QUADATO.Harness.Report.Tests
     /// <summary>Does the host's part for the tests: the sample project, reports of it, and an opened report document.</summary>
     public static class Host
     {
-        public static FlexProject NewProject() => SampleProject.Create(Path.Combine(Path.GetTempPath(), "report-tests", Guid.NewGuid().ToString("N")));
+        /// <summary>The sample project in a new folder under the temp folder, removed when the test ends.</summary>
+        public static FlexProject NewProject()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "report-tests", Guid.NewGuid().ToString("N"));
+            FlexProject project = SampleProject.Create(folder);
+            Ui.AtEnd(() => Directory.Delete(folder, true));
+            return project;
+        }
 
         /// <summary>A written, updated, opened report of the sample designer's harnesses (hn-1 by default).</summary>
         public static FlexReport NewReport(FlexProject project, Type reporter, params string[] harnesses)
