@@ -156,6 +156,8 @@ namespace QUADATO.Harness.Report.Tests
             FlexProject project = Host.NewProject();
             FlexReport report = Host.NewReport(project, typeof(ConnectorReporter));
             DocReport doc = Host.Open(report);
+            string dictionaryPath = StudioSettings.Instance.TranslationDictionaryPath;
+            Ui.AtEnd(() => StudioSettings.Instance.TranslationDictionaryPath = dictionaryPath);
             StudioSettings.Instance.TranslationDictionaryPath = Path.Combine(project.Location, "dictionary.txt");
             File.WriteAllLines(StudioSettings.Instance.TranslationDictionaryPath, new[] { "Connector\tde=Stecker\tfr=Connecteur", "Pins\tde=Kontakte" });
             report.Settings.TranslationDictionary = new TransDictinarySetting { Enabled = true, LanguageShortCut = "de" };
