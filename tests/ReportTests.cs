@@ -74,8 +74,8 @@ namespace QUADATO.Harness.Report.Tests
             Assert.True(update.Enabled);
 
             FlexMessageBox.Answer = DialogResult.OK;
-            update.PerformClick();
-            FlexMessageBox.Answer = null;
+            try { update.PerformClick(); }
+            finally { FlexMessageBox.Answer = null; }
             Assert.Contains("X5", doc.Grid().Column("Name"));
             Assert.Equal("UpToDate", status.Text);
             doc.Close();
@@ -134,15 +134,18 @@ namespace QUADATO.Harness.Report.Tests
             Assert.Contains("X3", doc.Grid().Column("Name"));
 
             FlexMessageBox.Answer = DialogResult.OK;
-            bar.Items.Single(i => i.Name == "btnRemove").RaiseClick();
-            Assert.Equal("Select Harness to remove.", FlexMessageBox.LastText);
-            sources.ClickCell(2, 0);
-            FlexMessageBox.Answer = DialogResult.No;
-            bar.Items.Single(i => i.Name == "btnRemove").RaiseClick();
-            Assert.Equal("Harness 1,Harness 2", Listed());
-            FlexMessageBox.Answer = DialogResult.Yes;
-            bar.Items.Single(i => i.Name == "btnRemove").RaiseClick();
-            FlexMessageBox.Answer = null;
+            try
+            {
+                bar.Items.Single(i => i.Name == "btnRemove").RaiseClick();
+                Assert.Equal("Select Harness to remove.", FlexMessageBox.LastText);
+                sources.ClickCell(2, 0);
+                FlexMessageBox.Answer = DialogResult.No;
+                bar.Items.Single(i => i.Name == "btnRemove").RaiseClick();
+                Assert.Equal("Harness 1,Harness 2", Listed());
+                FlexMessageBox.Answer = DialogResult.Yes;
+                bar.Items.Single(i => i.Name == "btnRemove").RaiseClick();
+            }
+            finally { FlexMessageBox.Answer = null; }
             Assert.Equal("Selected Harness will be removed. Continue?", FlexMessageBox.LastText);
             Assert.Equal("Harness 1", Listed());
             Assert.Equal(new[] { "hn-1" }, report.ReportSources.Select(s => s.ReportedObjectID));

@@ -51,12 +51,18 @@ namespace QUADATO.Harness.Report.Tests
             Button("Next >").PerformClick();
             Button("Finish").PerformClick();
             });
-            Assert.Equal(DialogResult.OK, wizard.ShowDialog());
-            Assert.Equal(typeof(WireListReporter), wizard.Reporter);
-            Assert.Equal("Wires", wizard.ReportName);
-            Assert.Equal(new[] { "hn-1", "hn-2" }, wizard.GetReportSource().Select(s => s.ReportedObjectID));
-            FlexMessageBox.Answer = null;
-            wizard.Dispose();
+            try
+            {
+                Assert.Equal(DialogResult.OK, wizard.ShowDialog());
+                Assert.Equal(typeof(WireListReporter), wizard.Reporter);
+                Assert.Equal("Wires", wizard.ReportName);
+                Assert.Equal(new[] { "hn-1", "hn-2" }, wizard.GetReportSource().Select(s => s.ReportedObjectID));
+            }
+            finally
+            {
+                FlexMessageBox.Answer = null;
+                wizard.Dispose();
+            }
         });
     }
 }
