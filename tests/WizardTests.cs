@@ -22,34 +22,34 @@ namespace QUADATO.Harness.Report.Tests
             var wizard = new WizNewReport("Report1", project, project.Variants[0], null);
             Ui.WhenShown<WizNewReport>(_ =>
             {
-            var wiz = wizard.Find<Wizard>("wizReport");
-            Button Button(string text) => wiz.Controls.OfType<Button>().Single(b => b.Text == text);
-            var name = wizard.Find<TextBoxStd>("txtName");
+                var wiz = wizard.Find<Wizard>("wizReport");
+                Button Button(string text) => wiz.Controls.OfType<Button>().Single(b => b.Text == text);
+                var name = wizard.Find<TextBoxStd>("txtName");
 
-            name.Text = " ";
-            Assert.False(Button("Next >").Enabled);
-            name.Text = "Taken";
-            FlexMessageBox.Answer = DialogResult.OK;
-            Button("Next >").PerformClick();
-            Assert.Equal("wzpName", wiz.SelectedPage.Name);
-            name.Text = "Wires";
-            Button("Next >").PerformClick();
-            Button("Next >").PerformClick();
-            var types = wizard.Find<ListBox>("lbReportType");
-            types.SelectedIndex = FlexReport.GetAllReporterTypes().ToList().IndexOf(typeof(WireListReporter));
-            Button("Next >").PerformClick();
-            Assert.Equal("wzpHarness", wiz.SelectedPage.Name);
+                name.Text = " ";
+                Assert.False(Button("Next >").Enabled);
+                name.Text = "Taken";
+                FlexMessageBox.Answer = DialogResult.OK;
+                Button("Next >").PerformClick();
+                Assert.Equal("wzpName", wiz.SelectedPage.Name);
+                name.Text = "Wires";
+                Button("Next >").PerformClick();
+                Button("Next >").PerformClick();
+                var types = wizard.Find<ListBox>("lbReportType");
+                types.SelectedIndex = FlexReport.GetAllReporterTypes().ToList().IndexOf(typeof(WireListReporter));
+                Button("Next >").PerformClick();
+                Assert.Equal("wzpHarness", wiz.SelectedPage.Name);
 
-            var grid = wizard.Find<FlexFlexGrid>("flxHarnessWSP");
-            var all = wizard.Find<CheckBoxStd>("chkAllHarnesses");
-            grid.ClickCell(1, 0);
-            Assert.Equal(CheckState.Indeterminate, all.CheckState);
-            grid.ClickCell(2, 0);
-            grid.ClickCell(3, 0);
-            Assert.Equal(CheckState.Checked, all.CheckState);
-            grid.ClickCell(3, 0);
-            Button("Next >").PerformClick();
-            Button("Finish").PerformClick();
+                var grid = wizard.Find<FlexFlexGrid>("flxHarnessWSP");
+                var all = wizard.Find<CheckBoxStd>("chkAllHarnesses");
+                grid.ClickCell(1, 0);
+                Assert.Equal(CheckState.Indeterminate, all.CheckState);
+                grid.ClickCell(2, 0);
+                grid.ClickCell(3, 0);
+                Assert.Equal(CheckState.Checked, all.CheckState);
+                grid.ClickCell(3, 0);
+                Button("Next >").PerformClick();
+                Button("Finish").PerformClick();
             });
             try
             {
