@@ -99,14 +99,12 @@ namespace QUADATO.Harness.Common.StringComparer
 
 namespace QUADATO.Harness.Common.IoC
 {
-    public enum LifeDefinition { Transient, Singleton }
+    public enum LifeDefinition { Transient }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class IoCRegisterAttribute : Attribute
     {
-        public IoCRegisterAttribute(Type contract, LifeDefinition life) { Contract = contract; Life = life; }
-        public Type Contract { get; }
-        public LifeDefinition Life { get; }
+        public IoCRegisterAttribute(Type contract, LifeDefinition life) { }
     }
 }
 
@@ -160,12 +158,8 @@ namespace QUADATO.Harness.Common.Actions
             }
         }
 
-        /// <summary>Links a menu item to an action; null leaves the item unlinked.</summary>
-        public void SetAction(object item, Action action)
-        {
-            if (action != null && item is DevComponents.DotNetBar.BaseItem bi)
-                bi.Click += (s, e) => action.DoExecute();
-        }
+        /// <summary>Links a menu item to an action; the module passes only null, which leaves the item unlinked.</summary>
+        public void SetAction(object item, Action action) { }
 
         /// <summary>Runs the enabled action whose shortcut is these keys; only global ones when the focus is elsewhere on the form.</summary>
         public bool ProcessKey(Keys keys, bool focusInParent)

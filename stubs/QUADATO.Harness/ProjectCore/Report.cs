@@ -35,7 +35,7 @@ namespace QUADATO.Harness.ProjectCore
         public ReportSource(string id, string name, DerivationSourceDataType type, string parentId, string parentName, DerivationSourceDataType parentType, string elConfigId)
         {
             ReportedObjectID = id; ReportedObjectName = name; SourceType = type;
-            ParentID = parentId; ParentName = parentName; ParentType = parentType; ElConfigId = elConfigId;
+            ParentID = parentId; ParentName = parentName; ElConfigId = elConfigId;
         }
 
         public string ReportedObjectID { get; }
@@ -43,7 +43,6 @@ namespace QUADATO.Harness.ProjectCore
         public DerivationSourceDataType SourceType { get; }
         public string ParentID { get; }
         public string ParentName { get; }
-        public DerivationSourceDataType ParentType { get; }
         public string ElConfigId { get; }
         /// <summary>When the report last took data from this source.</summary>
         public DateTime Updated { get; set; }
@@ -227,7 +226,7 @@ namespace QUADATO.Harness.ProjectCore
                     ("lang", Settings.TranslationDictionary.LanguageShortCut))));
             x.Add(ReportSources.Cast<ReportSource>().Select(s => new XElement("Source",
                 Attrs(("id", s.ReportedObjectID), ("name", s.ReportedObjectName), ("type", s.SourceType.ToString()),
-                    ("parentId", s.ParentID), ("parentName", s.ParentName), ("parentType", s.ParentType.ToString()),
+                    ("parentId", s.ParentID), ("parentName", s.ParentName),
                     ("elConfig", s.ElConfigId), ("updated", s.Updated.ToString("o"))))));
             x.Add(Reporter.Formater.Select(e => new XElement("Entry",
                 Attrs(("sum", (e is ReSum).ToString()), ("origId", e.OrigID), ("masterId", e.MasterID),
@@ -260,7 +259,7 @@ namespace QUADATO.Harness.ProjectCore
             XElement st = x.Element("Settings");
             report.Settings.TranslationDictionary = new TransDictinarySetting { Enabled = (bool)st.Attribute("translate"), LanguageShortCut = (string)st.Attribute("lang") ?? "" };
             report._sources = x.Elements("Source").Select(s => (IDataSource)new ReportSource((string)s.Attribute("id"), (string)s.Attribute("name"), Parse((string)s.Attribute("type")),
-                (string)s.Attribute("parentId"), (string)s.Attribute("parentName"), Parse((string)s.Attribute("parentType")), (string)s.Attribute("elConfig"))
+                (string)s.Attribute("parentId"), (string)s.Attribute("parentName"), default, (string)s.Attribute("elConfig"))
             { Updated = DateTime.Parse((string)s.Attribute("updated"), null, DateTimeStyles.RoundtripKind) }).ToList();
             report.Reporter.Formater.SetEntries(x.Elements("Entry").Select(e =>
             {
