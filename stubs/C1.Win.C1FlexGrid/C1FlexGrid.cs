@@ -316,7 +316,7 @@ namespace C1.Win.C1FlexGrid
             {
                 if (AllowDragging != AllowDraggingEnum.Columns) return;
                 Cols.Move(from, col);
-                AfterDragColumn?.Invoke(this, new DragRowColEventArgs(from, col));
+                AfterDragColumn?.Invoke(this, new DragRowColEventArgs(from));
             }
             else if (AllowSorting != AllowSortingEnum.None)
                 SortByHeader(col);

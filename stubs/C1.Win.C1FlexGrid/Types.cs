@@ -41,9 +41,8 @@ namespace C1.Win.C1FlexGrid
 
     public class DragRowColEventArgs : EventArgs
     {
-        public DragRowColEventArgs(int col, int position) { Col = col; Position = position; }
+        public DragRowColEventArgs(int col) { Col = col; }
         public int Col { get; }
-        public int Position { get; }
     }
 
     public delegate void RowColEventHandler(object sender, RowColEventArgs e);
