@@ -8,7 +8,7 @@ namespace C1.Win.C1FlexGrid
     public enum AllowSortingEnum { None, SingleColumn }
     public enum AllowDraggingEnum { None, Columns }
     public enum SelectionModeEnum { Default, Row, ListBox }
-    public enum FocusRectEnum { None, Light }
+    public enum FocusRectEnum { None }
     public enum EditFlags { None }
     public enum CheckEnum { None, Checked, Unchecked }
     public enum TextAlignEnum { LeftCenter, CenterCenter }
