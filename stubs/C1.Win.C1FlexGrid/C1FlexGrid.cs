@@ -64,10 +64,9 @@ namespace C1.Win.C1FlexGrid
 
         public object this[int row, int col] { get => Rows[row][col]; set => Rows[row][col] = value; }
 
-        // "count,fixed,0,0,0,width,Columns:" then tab-separated "<idx>{Name:"x";Caption:"y";Width:80;AllowEditing:False;}" entries.
+        // "count,fixed,0,0,0,width,Columns:" then tab-separated "<idx>{Caption:"y";AllowEditing:False;}" entries.
         public string ColumnInfo
         {
-            get => null;
             set
             {
                 if (string.IsNullOrEmpty(value)) return;
@@ -87,11 +86,8 @@ namespace C1.Win.C1FlexGrid
                         int colon = prop.IndexOf(':');
                         if (colon < 0) continue;
                         string key = prop.Substring(0, colon).Trim(), val = prop.Substring(colon + 1).Trim().Trim('"');
-                        if (key == "Name") col.Name = val;
-                        else if (key == "Caption") col.Caption = val;
-                        else if (key == "Width" && int.TryParse(val, out n)) col.Width = n;
+                        if (key == "Caption") col.Caption = val;
                         else if (key == "AllowEditing") col.AllowEditing = !val.Equals("False", StringComparison.OrdinalIgnoreCase);
-                        else if (key == "Visible") col.Visible = !val.Equals("False", StringComparison.OrdinalIgnoreCase);
                     }
                 }
             }
