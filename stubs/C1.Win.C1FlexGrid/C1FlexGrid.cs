@@ -16,7 +16,7 @@ namespace C1.Win.C1FlexGrid
         private int _updating, _dragCol = -1;
         private BorderStyleEnum _border = BorderStyleEnum.FixedSingle;
         internal int DefaultColWidth = 80;
-        internal Row Cursor; // the row last clicked or selected; it moves with its row when rows are sorted
+        internal Row CursorRow; // the row last clicked or selected; it moves with its row when rows are sorted
 
         public C1FlexGrid()
         {
@@ -46,7 +46,7 @@ namespace C1.Win.C1FlexGrid
         public SelectionModeEnum SelectionMode { get; set; }
         public EditFlags EditOptions { get; set; }
         public DrawModeEnum DrawMode { get; set; }
-        public int RowSel => Cursor != null && Rows.List.Contains(Cursor) ? Cursor.Index : -1;
+        public int RowSel => CursorRow != null && Rows.List.Contains(CursorRow) ? CursorRow.Index : -1;
 
         protected Color HeaderBackColor = SystemColors.Control;
         protected Color AlternateBackColor = Color.Empty;
@@ -111,7 +111,7 @@ namespace C1.Win.C1FlexGrid
         public void Select(int row, int col, int rowSel, int colSel, bool show)
         {
             foreach (var r in Rows) r.SetSelected(r.Index >= Math.Min(row, rowSel) && r.Index <= Math.Max(row, rowSel) && r.Index >= Rows.Fixed);
-            Cursor = Rows[rowSel];
+            CursorRow = Rows[rowSel];
             Redraw();
             RaiseSelChange();
         }
@@ -119,7 +119,7 @@ namespace C1.Win.C1FlexGrid
         public void DeselectAll()
         {
             foreach (var r in Rows) r.SetSelected(false);
-            Cursor = null;
+            CursorRow = null;
             Redraw();
             RaiseSelChange();
         }
@@ -295,7 +295,7 @@ namespace C1.Win.C1FlexGrid
                 Rows[row].SetSelected(!Rows[row].Selected);
             else
                 foreach (var r in Rows) r.SetSelected(r.Index == row);
-            Cursor = Rows[row];
+            CursorRow = Rows[row];
             Redraw();
             RaiseSelChange();
         }

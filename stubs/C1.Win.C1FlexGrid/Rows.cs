@@ -45,7 +45,7 @@ namespace C1.Win.C1FlexGrid
         public bool Selected
         {
             get => _selected;
-            set { _selected = value; if (value) Grid.Cursor = this; Grid.Redraw(); Grid.RaiseSelChange(); }
+            set { _selected = value; if (value) Grid.CursorRow = this; Grid.Redraw(); Grid.RaiseSelChange(); }
         }
 
         internal void SetSelected(bool value) => _selected = value;
@@ -92,7 +92,7 @@ namespace C1.Win.C1FlexGrid
             set
             {
                 while (List.Count < value) List.Add(new Row(_grid) { Index = List.Count });
-                bool selectionLost = List.Skip(value).Any(r => r.Selected || r == _grid.Cursor);
+                bool selectionLost = List.Skip(value).Any(r => r.Selected || r == _grid.CursorRow);
                 if (List.Count > value) List.RemoveRange(value, List.Count - value);
                 _grid.Redraw();
                 if (selectionLost) _grid.RaiseSelChange();
