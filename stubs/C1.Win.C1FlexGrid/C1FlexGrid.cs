@@ -39,7 +39,15 @@ namespace C1.Win.C1FlexGrid
         public AllowSortingEnum AllowSorting { get; set; } = AllowSortingEnum.SingleColumn;
         public bool AllowAddNew { get; set; }
         public bool AllowDelete { get; set; }
-        public BorderStyleEnum BorderStyle { get => _border; set { _border = value; Redraw(); } }
+        public BorderStyleEnum BorderStyle
+        {
+            get => _border;
+            set
+            {
+                _border = value;
+                Redraw();
+            }
+        }
         public string StyleInfo { get; set; }
         public bool ExtendLastCol { get; set; }
         public FocusRectEnum FocusRect { get; set; }
@@ -69,25 +77,53 @@ namespace C1.Win.C1FlexGrid
         {
             set
             {
-                if (string.IsNullOrEmpty(value)) return;
+                if (string.IsNullOrEmpty(value))
+                {
+                    return;
+                }
                 int at = value.IndexOf("Columns:", StringComparison.Ordinal);
                 var head = (at < 0 ? value : value.Substring(0, at)).Split(',');
-                if (int.TryParse(head[0], out int n)) Cols.Count = n;
-                if (head.Length > 1 && int.TryParse(head[1], out n)) Cols.Fixed = n;
-                if (head.Length > 5 && int.TryParse(head[5], out n) && n > 0) DefaultColWidth = n;
-                if (at < 0) return;
+                if (int.TryParse(head[0], out int n))
+                {
+                    Cols.Count = n;
+                }
+                if (head.Length > 1 && int.TryParse(head[1], out n))
+                {
+                    Cols.Fixed = n;
+                }
+                if (head.Length > 5 && int.TryParse(head[5], out n) && n > 0)
+                {
+                    DefaultColWidth = n;
+                }
+                if (at < 0)
+                {
+                    return;
+                }
                 foreach (var entry in value.Substring(at + 8).Split(new[] { '\t' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     int brace = entry.IndexOf('{');
-                    if (brace < 0 || !int.TryParse(entry.Substring(0, brace), out int idx) || idx >= Cols.Count) continue;
+                    if (brace < 0 || !int.TryParse(entry.Substring(0, brace), out int idx) || idx >= Cols.Count)
+                    {
+                        continue;
+                    }
                     var col = Cols[idx];
                     foreach (var prop in entry.Substring(brace + 1).TrimEnd('}').Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                     {
                         int colon = prop.IndexOf(':');
-                        if (colon < 0) continue;
-                        string key = prop.Substring(0, colon).Trim(), val = prop.Substring(colon + 1).Trim().Trim('"');
-                        if (key == "Caption") col.Caption = val;
-                        else if (key == "AllowEditing") col.AllowEditing = !val.Equals("False", StringComparison.OrdinalIgnoreCase);
+                        if (colon < 0)
+                        {
+                            continue;
+                        }
+                        string key = prop.Substring(0, colon).Trim();
+                        string val = prop.Substring(colon + 1).Trim().Trim('"');
+                        if (key == "Caption")
+                        {
+                            col.Caption = val;
+                        }
+                        else if (key == "AllowEditing")
+                        {
+                            col.AllowEditing = !val.Equals("False", StringComparison.OrdinalIgnoreCase);
+                        }
                     }
                 }
             }
@@ -95,7 +131,11 @@ namespace C1.Win.C1FlexGrid
 
         public CheckEnum GetCellCheck(int row, int col) => Rows[row].Checks.TryGetValue(Cols[col], out var c) ? c : CheckEnum.None;
 
-        public void SetCellCheck(int row, int col, CheckEnum check) { Rows[row].Checks[Cols[col]] = check; Redraw(); }
+        public void SetCellCheck(int row, int col, CheckEnum check)
+        {
+            Rows[row].Checks[Cols[col]] = check;
+            Redraw();
+        }
 
         public void AutoSizeCols()
         {
@@ -106,11 +146,22 @@ namespace C1.Win.C1FlexGrid
         }
 
         public void BeginUpdate() => _updating++;
-        public void EndUpdate() { if (_updating > 0) _updating--; Redraw(); }
+
+        public void EndUpdate()
+        {
+            if (_updating > 0)
+            {
+                _updating--;
+            }
+            Redraw();
+        }
 
         public void Select(int row, int col, int rowSel, int colSel, bool show)
         {
-            foreach (var r in Rows) r.SetSelected(r.Index >= Math.Min(row, rowSel) && r.Index <= Math.Max(row, rowSel) && r.Index >= Rows.Fixed);
+            foreach (var r in Rows)
+            {
+                r.SetSelected(r.Index >= Math.Min(row, rowSel) && r.Index <= Math.Max(row, rowSel) && r.Index >= Rows.Fixed);
+            }
             CursorRow = Rows[rowSel];
             Redraw();
             RaiseSelChange();
@@ -118,7 +169,10 @@ namespace C1.Win.C1FlexGrid
 
         public void DeselectAll()
         {
-            foreach (var r in Rows) r.SetSelected(false);
+            foreach (var r in Rows)
+            {
+                r.SetSelected(false);
+            }
             CursorRow = null;
             Redraw();
             RaiseSelChange();
@@ -134,7 +188,10 @@ namespace C1.Win.C1FlexGrid
 
         internal void Redraw()
         {
-            if (_updating > 0) return;
+            if (_updating > 0)
+            {
+                return;
+            }
             UpdateScroll();
             Invalidate(true); // with the children: under Mono the buffered paint covers the scroll bar
         }
@@ -153,10 +210,17 @@ namespace C1.Win.C1FlexGrid
             int data = Rows.Count - Rows.Fixed;
             bool need = data > VisibleDataRows;
             _scroll.Visible = need;
-            if (!need) { _scroll.Value = 0; return; }
+            if (!need)
+            {
+                _scroll.Value = 0;
+                return;
+            }
             _scroll.LargeChange = VisibleDataRows;
             _scroll.Maximum = data - 1;
-            if (_scroll.Value > data - VisibleDataRows) _scroll.Value = data - VisibleDataRows;
+            if (_scroll.Value > data - VisibleDataRows)
+            {
+                _scroll.Value = data - VisibleDataRows;
+            }
         }
 
         private int CellsRight => ClientSize.Width - (_scroll.Visible ? _scroll.Width : 0);
@@ -166,7 +230,11 @@ namespace C1.Win.C1FlexGrid
         {
             var list = new List<(Column, int, int)>();
             int x = 0;
-            foreach (var c in Cols.Where(c => c.Visible)) { list.Add((c, x, c.Width)); x += c.Width; }
+            foreach (var c in Cols.Where(c => c.Visible))
+            {
+                list.Add((c, x, c.Width));
+                x += c.Width;
+            }
             if (ExtendLastCol && list.Count > 0)
             {
                 var last = list[list.Count - 1];
@@ -179,7 +247,10 @@ namespace C1.Win.C1FlexGrid
         private IEnumerable<(Row Row, int Y)> RowLayout()
         {
             int fixedRows = Math.Min(Rows.Fixed, Rows.Count);
-            for (int i = 0; i < fixedRows; i++) yield return (Rows[i], i * RowHeight);
+            for (int i = 0; i < fixedRows; i++)
+            {
+                yield return (Rows[i], i * RowHeight);
+            }
             int y = DataTop;
             for (int i = fixedRows + (_scroll.Visible ? _scroll.Value : 0); i < Rows.Count && y < ClientSize.Height; i++, y += RowHeight)
                 yield return (Rows[i], y);
@@ -188,8 +259,20 @@ namespace C1.Win.C1FlexGrid
         protected void HitTest(Point p, out int row, out int col)
         {
             row = col = -1;
-            foreach (var r in RowLayout()) if (p.Y >= r.Y && p.Y < r.Y + RowHeight) row = r.Row.Index;
-            foreach (var c in ColumnLayout()) if (p.X >= c.X && p.X < c.X + c.W && p.X < CellsRight) col = c.Col.Index;
+            foreach (var r in RowLayout())
+            {
+                if (p.Y >= r.Y && p.Y < r.Y + RowHeight)
+                {
+                    row = r.Row.Index;
+                }
+            }
+            foreach (var c in ColumnLayout())
+            {
+                if (p.X >= c.X && p.X < c.X + c.W && p.X < CellsRight)
+                {
+                    col = c.Col.Index;
+                }
+            }
         }
 
         // ---- painting ----
@@ -214,7 +297,10 @@ namespace C1.Win.C1FlexGrid
                     bool fixedRow = row.Index < Rows.Fixed;
                     foreach (var (col, x, w) in cols)
                     {
-                        if (x >= right) break;
+                        if (x >= right)
+                        {
+                            break;
+                        }
                         var rect = new Rectangle(x, y, Math.Min(w, right - x), RowHeight);
                         bool fixedCell = fixedRow || col.Index < Cols.Fixed;
                         Color back = fixedCell ? HeaderBackColor
@@ -229,20 +315,31 @@ namespace C1.Win.C1FlexGrid
                     }
                 }
             if (_border != BorderStyleEnum.None)
-                ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.ControlDark, _border == BorderStyleEnum.Light3D ? ButtonBorderStyle.Inset : ButtonBorderStyle.Solid);
+            {
+                var style = _border == BorderStyleEnum.Light3D ? ButtonBorderStyle.Inset : ButtonBorderStyle.Solid;
+                ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.ControlDark, style);
+            }
         }
 
         private void PaintCell(Graphics g, Rectangle rect, Row row, Column col, bool fixedRow, Color fore)
         {
             var args = new OwnerDrawCellEventArgs(row.Index, col.Index);
-            if (DrawMode == DrawModeEnum.OwnerDraw) OwnerDrawCell?.Invoke(this, args);
+            if (DrawMode == DrawModeEnum.OwnerDraw)
+            {
+                OwnerDrawCell?.Invoke(this, args);
+            }
             string text = args.Text ?? CellText(row, col);
             var content = Rectangle.Inflate(rect, -3, 0);
-            bool centre = fixedRow ? col.TextAlignFixed == TextAlignEnum.CenterCenter : col.ImageAlign == ImageAlignEnum.CenterCenter && text.Length == 0;
+            bool centre = fixedRow
+                ? col.TextAlignFixed == TextAlignEnum.CenterCenter
+                : col.ImageAlign == ImageAlignEnum.CenterCenter && text.Length == 0;
             var image = args.Image;
             var check = GetCellCheck(row.Index, col.Index);
-            if (image == null && check == CheckEnum.None && row.Index > 0 && col.DataType == typeof(bool) && row.Cells.TryGetValue(col, out var v) && v is bool bv)
+            if (image == null && check == CheckEnum.None && row.Index > 0 && col.DataType == typeof(bool)
+                && row.Cells.TryGetValue(col, out var v) && v is bool bv)
+            {
                 check = bv ? CheckEnum.Checked : CheckEnum.Unchecked;
+            }
             if (check != CheckEnum.None)
             {
                 var box = new Rectangle(centre ? rect.X + (rect.Width - 13) / 2 : content.X, rect.Y + (rect.Height - 13) / 2, 13, 13);
@@ -262,12 +359,19 @@ namespace C1.Win.C1FlexGrid
 
         // ---- mouse ----
 
-        protected override void OnResize(EventArgs e) { base.OnResize(e); UpdateScroll(); }
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            UpdateScroll();
+        }
 
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            if (!_scroll.Visible) return;
+            if (!_scroll.Visible)
+            {
+                return;
+            }
             int max = _scroll.Maximum - _scroll.LargeChange + 1;
             _scroll.Value = Math.Max(0, Math.Min(max, _scroll.Value - Math.Sign(e.Delta) * 3));
         }
@@ -278,23 +382,42 @@ namespace C1.Win.C1FlexGrid
             Focus();
             HitTest(e.Location, out int row, out int col);
             _dragCol = -1;
-            if (row < 0 || col < 0) return;
-            if (row < Rows.Fixed)
+            if (row < 0 || col < 0)
             {
-                if (e.Button == MouseButtons.Right) OnHeaderRightClick(col);
-                else if (e.Button == MouseButtons.Left && col >= Cols.Fixed) _dragCol = col;
                 return;
             }
-            if (e.Button != MouseButtons.Left) return;
+            if (row < Rows.Fixed)
+            {
+                if (e.Button == MouseButtons.Right)
+                {
+                    OnHeaderRightClick(col);
+                }
+                else if (e.Button == MouseButtons.Left && col >= Cols.Fixed)
+                {
+                    _dragCol = col;
+                }
+                return;
+            }
+            if (e.Button != MouseButtons.Left)
+            {
+                return;
+            }
             if (GetCellCheck(row, col) != CheckEnum.None && Cols[col].AllowEditing)
             {
                 SetCellCheck(row, col, GetCellCheck(row, col) == CheckEnum.Checked ? CheckEnum.Unchecked : CheckEnum.Checked);
                 AfterEdit?.Invoke(this, new RowColEventArgs(row, col));
             }
             if (SelectionMode == SelectionModeEnum.ListBox && (ModifierKeys & Keys.Control) != 0)
+            {
                 Rows[row].SetSelected(!Rows[row].Selected);
+            }
             else
-                foreach (var r in Rows) r.SetSelected(r.Index == row);
+            {
+                foreach (var r in Rows)
+                {
+                    r.SetSelected(r.Index == row);
+                }
+            }
             CursorRow = Rows[row];
             Redraw();
             RaiseSelChange();
@@ -305,12 +428,21 @@ namespace C1.Win.C1FlexGrid
             base.OnMouseUp(e);
             int from = _dragCol;
             _dragCol = -1;
-            if (from < 0 || e.Button != MouseButtons.Left) return;
+            if (from < 0 || e.Button != MouseButtons.Left)
+            {
+                return;
+            }
             HitTest(e.Location, out int row, out int col);
-            if (row < 0 || row >= Rows.Fixed || col < Cols.Fixed) return;
+            if (row < 0 || row >= Rows.Fixed || col < Cols.Fixed)
+            {
+                return;
+            }
             if (col != from)
             {
-                if (AllowDragging != AllowDraggingEnum.Columns) return;
+                if (AllowDragging != AllowDraggingEnum.Columns)
+                {
+                    return;
+                }
                 Cols.Move(from, col);
                 AfterDragColumn?.Invoke(this, new DragRowColEventArgs(from));
             }
@@ -324,7 +456,10 @@ namespace C1.Win.C1FlexGrid
             column.Sort = column.Sort == SortFlags.Ascending ? SortFlags.Descending : SortFlags.Ascending;
             var args = new SortColEventArgs(col, column.Sort);
             BeforeSort?.Invoke(this, args);
-            if (args.Handled) return;
+            if (args.Handled)
+            {
+                return;
+            }
             int sign = column.Sort == SortFlags.Descending ? -1 : 1;
             Sort(Comparer<Row>.Create((a, b) => sign * string.Compare(CellText(a, column), CellText(b, column), StringComparison.CurrentCulture)));
         }

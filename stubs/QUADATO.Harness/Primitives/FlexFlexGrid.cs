@@ -19,7 +19,16 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
 
         public bool AllowDeselect { get; set; }
         public bool IsControlInvalid { get; set; }
-        public bool DoNotUseAlternate { get => _doNotUseAlternate; set { _doNotUseAlternate = value; AlternateBackColor = value ? Color.Empty : Alternate; Invalidate(true); } }
+        public bool DoNotUseAlternate
+        {
+            get => _doNotUseAlternate;
+            set
+            {
+                _doNotUseAlternate = value;
+                AlternateBackColor = value ? Color.Empty : Alternate;
+                Invalidate(true);
+            }
+        }
 
         public event EventHandler HeaderRightClick;
 
@@ -30,7 +39,10 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
         {
             base.OnMouseDown(e);
             HitTest(e.Location, out int row, out _);
-            if (AllowDeselect && row < 0 && GetSelectedRows().Any()) DeselectAll();
+            if (AllowDeselect && row < 0 && GetSelectedRows().Any())
+            {
+                DeselectAll();
+            }
         }
 
         public void Load2007Style()
@@ -72,7 +84,10 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
                 int r = 1;
                 foreach (var line in Table(Rows.Fixed))
                 {
-                    for (int c = 0; c < line.Length; c++) ws.Cell(r, c + 1).SetValue(line[c]);
+                    for (int c = 0; c < line.Length; c++)
+                    {
+                        ws.Cell(r, c + 1).SetValue(line[c]);
+                    }
                     r++;
                 }
                 wb.SaveAs(file);
