@@ -13,6 +13,7 @@ namespace C1.Win.C1FlexGrid
     public class C1FlexGrid : Control, ISupportInitialize
     {
         private readonly VScrollBar _scroll = new VScrollBar { Dock = DockStyle.Right, Visible = false };
+        private readonly HScrollBar _hScroll = new HScrollBar { Dock = DockStyle.Bottom, Visible = false, SmallChange = 20 };
         private int _updating, _dragCol = -1;
         private BorderStyleEnum _border = BorderStyleEnum.FixedSingle;
         internal int DefaultColWidth = 80;
@@ -29,6 +30,8 @@ namespace C1.Win.C1FlexGrid
             Rows.Count = 1;
             Cols.Count = 1;
             _scroll.ValueChanged += (s, e) => Invalidate(true);
+            _hScroll.ValueChanged += (s, e) => Invalidate(true);
+            Controls.Add(_hScroll);
             Controls.Add(_scroll);
         }
 
@@ -203,36 +206,56 @@ namespace C1.Win.C1FlexGrid
 
         private int RowHeight => Rows.DefaultSize;
         private int DataTop => Math.Min(Rows.Fixed, Rows.Count) * RowHeight;
-        private int VisibleDataRows => Math.Max(1, (ClientSize.Height - DataTop) / RowHeight);
+        private int DataRowsIn(int height) => Math.Max(1, (height - DataTop) / RowHeight);
+        private int FixedWidth => Cols.Where(c => c.Visible && c.Index < Cols.Fixed).Sum(c => c.Width);
 
+        // Rows scroll by rows, the non-fixed columns by pixels. Each bar takes room from the other.
         private void UpdateScroll()
         {
             int data = Rows.Count - Rows.Fixed;
-            bool need = data > VisibleDataRows;
-            _scroll.Visible = need;
+            int fixedWidth = FixedWidth;
+            int width = Cols.Where(c => c.Visible).Sum(c => c.Width);
+            bool vertical = false;
+            bool horizontal = false;
+            for (int pass = 0; pass < 2; pass++)
+            {
+                horizontal = width > fixedWidth && width > ClientSize.Width - (vertical ? _scroll.Width : 0);
+                vertical = data > DataRowsIn(ClientSize.Height - (horizontal ? _hScroll.Height : 0));
+            }
+            SetRange(_scroll, vertical, data, DataRowsIn(ClientSize.Height - (horizontal ? _hScroll.Height : 0)));
+            SetRange(_hScroll, horizontal, width - fixedWidth, ClientSize.Width - (vertical ? _scroll.Width : 0) - fixedWidth);
+        }
+
+        // Shows the bar when needed, with 'view' of 'total' steps in sight.
+        private static void SetRange(ScrollBar bar, bool need, int total, int view)
+        {
+            bar.Visible = need;
             if (!need)
             {
-                _scroll.Value = 0;
+                bar.Value = 0;
                 return;
             }
-            _scroll.LargeChange = VisibleDataRows;
-            _scroll.Maximum = data - 1;
-            if (_scroll.Value > data - VisibleDataRows)
+            view = Math.Max(1, view);
+            bar.LargeChange = view;
+            bar.Maximum = total - 1;
+            if (bar.Value > total - view)
             {
-                _scroll.Value = data - VisibleDataRows;
+                bar.Value = total - view;
             }
         }
 
         private int CellsRight => ClientSize.Width - (_scroll.Visible ? _scroll.Width : 0);
+        private int CellsBottom => ClientSize.Height - (_hScroll.Visible ? _hScroll.Height : 0);
 
-        // Visible columns with their x range, in visual order.
+        // Visible columns with their x range, in visual order; the non-fixed ones moved by the horizontal bar.
         private List<(Column Col, int X, int W)> ColumnLayout()
         {
             var list = new List<(Column, int, int)>();
             int x = 0;
+            int offset = _hScroll.Visible ? _hScroll.Value : 0;
             foreach (var c in Cols.Where(c => c.Visible))
             {
-                list.Add((c, x, c.Width));
+                list.Add((c, c.Index < Cols.Fixed ? x : x - offset, c.Width));
                 x += c.Width;
             }
             if (ExtendLastCol && list.Count > 0)
@@ -252,13 +275,14 @@ namespace C1.Win.C1FlexGrid
                 yield return (Rows[i], i * RowHeight);
             }
             int y = DataTop;
-            for (int i = fixedRows + (_scroll.Visible ? _scroll.Value : 0); i < Rows.Count && y < ClientSize.Height; i++, y += RowHeight)
+            for (int i = fixedRows + (_scroll.Visible ? _scroll.Value : 0); i < Rows.Count && y < CellsBottom; i++, y += RowHeight)
                 yield return (Rows[i], y);
         }
 
         protected void HitTest(Point p, out int row, out int col)
         {
             row = col = -1;
+            int fixedWidth = FixedWidth;
             foreach (var r in RowLayout())
             {
                 if (p.Y >= r.Y && p.Y < r.Y + RowHeight)
@@ -268,7 +292,8 @@ namespace C1.Win.C1FlexGrid
             }
             foreach (var c in ColumnLayout())
             {
-                if (p.X >= c.X && p.X < c.X + c.W && p.X < CellsRight)
+                bool shown = c.Col.Index < Cols.Fixed || p.X >= fixedWidth; // not under the fixed columns
+                if (shown && p.X >= c.X && p.X < c.X + c.W && p.X < CellsRight)
                 {
                     col = c.Col.Index;
                 }
@@ -295,11 +320,12 @@ namespace C1.Win.C1FlexGrid
                 foreach (var (row, y) in RowLayout())
                 {
                     bool fixedRow = row.Index < Rows.Fixed;
-                    foreach (var (col, x, w) in cols)
+                    // The fixed columns last, over the non-fixed ones scrolled under them.
+                    foreach (var (col, x, w) in cols.OrderBy(c => c.Col.Index < Cols.Fixed))
                     {
                         if (x >= right)
                         {
-                            break;
+                            continue;
                         }
                         var rect = new Rectangle(x, y, Math.Min(w, right - x), RowHeight);
                         bool fixedCell = fixedRow || col.Index < Cols.Fixed;
@@ -368,12 +394,15 @@ namespace C1.Win.C1FlexGrid
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);
-            if (!_scroll.Visible)
+            // With Shift, or without a vertical bar, the wheel scrolls the columns.
+            bool sideways = (ModifierKeys & Keys.Shift) != 0 || !_scroll.Visible;
+            ScrollBar bar = sideways ? (ScrollBar)_hScroll : _scroll;
+            if (!bar.Visible)
             {
                 return;
             }
-            int max = _scroll.Maximum - _scroll.LargeChange + 1;
-            _scroll.Value = Math.Max(0, Math.Min(max, _scroll.Value - Math.Sign(e.Delta) * 3));
+            int max = bar.Maximum - bar.LargeChange + 1;
+            bar.Value = Math.Max(0, Math.Min(max, bar.Value - Math.Sign(e.Delta) * 3 * bar.SmallChange));
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
