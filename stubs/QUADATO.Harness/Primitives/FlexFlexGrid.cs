@@ -80,7 +80,7 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
         {
             using (var wb = new XLWorkbook())
             {
-                var ws = wb.Worksheets.Add(sheetName);
+                var ws = wb.Worksheets.Add(SheetName(sheetName));
                 int r = 1;
                 foreach (var line in Table(Rows.Fixed))
                 {
@@ -92,6 +92,15 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
                 }
                 wb.SaveAs(file);
             }
+        }
+
+        // A sheet name ClosedXML accepts: none of : \ / ? * [ ], at most 31 characters,
+        // no apostrophe at either end, not blank.
+        private static string SheetName(string name)
+        {
+            var chars = (name ?? "").Select(ch => ":\\/?*[]".IndexOf(ch) < 0 ? ch : '_').Take(31).ToArray();
+            string sheet = new string(chars).Trim('\'');
+            return string.IsNullOrWhiteSpace(sheet) ? "Sheet1" : sheet;
         }
     }
 }
