@@ -73,7 +73,19 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
         public void ExportGridContentToTXT(string file, bool quote, string separator, int n, bool headers)
         {
             var lines = (headers ? Table(0).Take(1) : Enumerable.Empty<string[]>()).Concat(Table(Rows.Fixed));
-            File.WriteAllLines(file, lines.Select(l => string.Join(separator, quote ? l.Select(v => "\"" + v + "\"") : l)));
+            File.WriteAllLines(file, lines.Select(l => string.Join(separator, l.Select(v => Field(v, separator, quote)))));
+        }
+
+        // A field in double quotes, inner quotes doubled, when 'quote' is set or it holds the separator,
+        // a double quote or a line break; otherwise as it is.
+        private static string Field(string value, string separator, bool quote)
+        {
+            bool special = value.Contains(separator) || value.IndexOfAny(new[] { '"', '\r', '\n' }) >= 0;
+            if (!quote && !special)
+            {
+                return value;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         public void ExportGridDataToXLSX(string file, bool b, int n, bool headers, string sheetName)
