@@ -19,7 +19,16 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
 
         public bool AllowDeselect { get; set; }
         public bool IsControlInvalid { get; set; }
-        public bool DoNotUseAlternate { get => _doNotUseAlternate; set { _doNotUseAlternate = value; AlternateBackColor = value ? Color.Empty : Alternate; Invalidate(true); } }
+        public bool DoNotUseAlternate
+        {
+            get => _doNotUseAlternate;
+            set
+            {
+                _doNotUseAlternate = value;
+                AlternateBackColor = value ? Color.Empty : Alternate;
+                Invalidate(true);
+            }
+        }
 
         public event EventHandler HeaderRightClick;
 
@@ -30,7 +39,10 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
         {
             base.OnMouseDown(e);
             HitTest(e.Location, out int row, out _);
-            if (AllowDeselect && row < 0 && GetSelectedRows().Any()) DeselectAll();
+            if (AllowDeselect && row < 0 && GetSelectedRows().Any())
+            {
+                DeselectAll();
+            }
         }
 
         public void Load2007Style()
@@ -61,22 +73,46 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
         public void ExportGridContentToTXT(string file, bool quote, string separator, int n, bool headers)
         {
             var lines = (headers ? Table(0).Take(1) : Enumerable.Empty<string[]>()).Concat(Table(Rows.Fixed));
-            File.WriteAllLines(file, lines.Select(l => string.Join(separator, quote ? l.Select(v => "\"" + v + "\"") : l)));
+            File.WriteAllLines(file, lines.Select(l => string.Join(separator, l.Select(v => Field(v, separator, quote)))));
+        }
+
+        // A field in double quotes, inner quotes doubled, when 'quote' is set or it holds the separator,
+        // a double quote or a line break; otherwise as it is.
+        private static string Field(string value, string separator, bool quote)
+        {
+            bool special = value.Contains(separator) || value.IndexOfAny(new[] { '"', '\r', '\n' }) >= 0;
+            if (!quote && !special)
+            {
+                return value;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
 
         public void ExportGridDataToXLSX(string file, bool b, int n, bool headers, string sheetName)
         {
             using (var wb = new XLWorkbook())
             {
-                var ws = wb.Worksheets.Add(sheetName);
+                var ws = wb.Worksheets.Add(SheetName(sheetName));
                 int r = 1;
                 foreach (var line in Table(Rows.Fixed))
                 {
-                    for (int c = 0; c < line.Length; c++) ws.Cell(r, c + 1).SetValue(line[c]);
+                    for (int c = 0; c < line.Length; c++)
+                    {
+                        ws.Cell(r, c + 1).SetValue(line[c]);
+                    }
                     r++;
                 }
                 wb.SaveAs(file);
             }
+        }
+
+        // A sheet name ClosedXML accepts: none of : \ / ? * [ ], at most 31 characters,
+        // no apostrophe at either end, not blank.
+        private static string SheetName(string name)
+        {
+            var chars = (name ?? "").Select(ch => ":\\/?*[]".IndexOf(ch) < 0 ? ch : '_').Take(31).ToArray();
+            string sheet = new string(chars).Trim('\'');
+            return string.IsNullOrWhiteSpace(sheet) ? "Sheet1" : sheet;
         }
     }
 }
