@@ -54,8 +54,8 @@ namespace DevComponents.DotNetBar.Controls
     /// <summary>A check box or radio button drawn by itself; radio-style boxes of one parent exclude each other.</summary>
     public class CheckBoxX : Control
     {
-        CheckState _state;
-        eCheckBoxStyle _style;
+        private CheckState _state;
+        private eCheckBoxStyle _style;
 
         public CheckBoxX()
         {
@@ -99,7 +99,7 @@ namespace DevComponents.DotNetBar.Controls
             return new Size(t.Width + 22, Math.Max(t.Height, 15) + 4);
         }
 
-        void Fit()
+        private void Fit()
         {
             if (AutoSize) Size = GetPreferredSize(Size.Empty);
             Invalidate();
@@ -108,7 +108,7 @@ namespace DevComponents.DotNetBar.Controls
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); Fit(); }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); Fit(); }
 
-        void Toggle()
+        private void Toggle()
         {
             if (!Enabled) return;
             Focus();

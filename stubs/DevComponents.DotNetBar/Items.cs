@@ -16,8 +16,8 @@ namespace DevComponents.DotNetBar
 
     public class BaseItem : Component
     {
-        string _text, _tooltip;
-        bool _enabled = true, _visible = true;
+        private string _text, _tooltip;
+        private bool _enabled = true, _visible = true;
         internal event EventHandler Changed;
 
         public string Name { get; set; }
@@ -36,8 +36,8 @@ namespace DevComponents.DotNetBar
 
     public class ButtonItem : BaseItem
     {
-        Image _image;
-        Icon _icon;
+        private Image _image;
+        private Icon _icon;
         public Image Image { get => _image; set { _image = value; OnChanged(); } }
         public Icon Icon { get => _icon; set { _icon = value; OnChanged(); } }
         public bool AutoExpandOnClick { get; set; }
@@ -47,7 +47,7 @@ namespace DevComponents.DotNetBar
     /// <summary>A tool bar that shows its items as flat buttons.</summary>
     public class Bar : Control, ISupportInitialize
     {
-        readonly ToolStrip _strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, RenderMode = ToolStripRenderMode.System };
+        private readonly ToolStrip _strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, RenderMode = ToolStripRenderMode.System };
 
         public Bar()
         {
@@ -70,7 +70,7 @@ namespace DevComponents.DotNetBar
         public void BeginInit() { }
         public void EndInit() => Rebuild();
 
-        void Rebuild()
+        private void Rebuild()
         {
             _strip.Items.Clear();
             foreach (var item in Items)
@@ -81,7 +81,7 @@ namespace DevComponents.DotNetBar
             }
         }
 
-        void ItemChanged(object sender, EventArgs e)
+        private void ItemChanged(object sender, EventArgs e)
         {
             foreach (ToolStripItem entry in _strip.Items)
                 if (entry.Tag == sender) Sync(entry);
@@ -96,7 +96,7 @@ namespace DevComponents.DotNetBar
             return entry;
         }
 
-        static void Sync(ToolStripItem entry)
+        private static void Sync(ToolStripItem entry)
         {
             var item = (BaseItem)entry.Tag;
             entry.Text = item.Text;

@@ -27,8 +27,8 @@ namespace DevComponents.DotNetBar
     /// <summary>One page of a Wizard; tells the wizard when its title or button states change.</summary>
     public class WizardPage : Panel
     {
-        string _title, _description;
-        eWizardButtonState _next, _back, _finish;
+        private string _title, _description;
+        private eWizardButtonState _next, _back, _finish;
 
         public string PageTitle { get => _title; set { _title = value; Changed(); } }
         public string PageDescription { get => _description; set { _description = value; Changed(); } }
@@ -40,13 +40,13 @@ namespace DevComponents.DotNetBar
         public VisualStyle StyleMouseDown { get; } = new VisualStyle();
         public VisualStyle StyleMouseOver { get; } = new VisualStyle();
 
-        void Changed() { if (Parent is Wizard w && w.SelectedPage == this) w.UpdatePage(); }
+        private void Changed() { if (Parent is Wizard w && w.SelectedPage == this) w.UpdatePage(); }
     }
 
     /// <summary>The pages of a Wizard, in order; adding a page makes it a child of the wizard.</summary>
     public class WizardPageCollection : List<WizardPage>
     {
-        readonly Wizard _owner;
+        private readonly Wizard _owner;
         internal WizardPageCollection(Wizard owner) { _owner = owner; }
         public new void Add(WizardPage page) { base.Add(page); _owner.Attach(page); }
         public void AddRange(WizardPage[] pages) { foreach (var p in pages) Add(p); }
@@ -55,11 +55,11 @@ namespace DevComponents.DotNetBar
     /// <summary>A header with the page's title, description and image; the selected page; Back, Next, Finish, Cancel (and Help) buttons.</summary>
     public class Wizard : Control
     {
-        const int FooterHeight = 46;
-        readonly Button _back = new Button(), _next = new Button(), _finish = new Button(), _cancel = new Button(), _help = new Button();
-        WizardPage _selected;
-        Size _imageSize = new Size(48, 48);
-        Font _bold;
+        private const int FooterHeight = 46;
+        private readonly Button _back = new Button(), _next = new Button(), _finish = new Button(), _cancel = new Button(), _help = new Button();
+        private WizardPage _selected;
+        private Size _imageSize = new Size(48, 48);
+        private Font _bold;
 
         public Wizard()
         {
@@ -99,7 +99,7 @@ namespace DevComponents.DotNetBar
         public Size HeaderImageSize { get => _imageSize; set { _imageSize = value; PerformLayout(); Invalidate(); } }
         public string LicenseKey { get; set; }
 
-        int HeaderHeight => Math.Max(_imageSize.Height + 12, 60);
+        private int HeaderHeight => Math.Max(_imageSize.Height + 12, 60);
 
         /// <summary>Shows the page without raising WizardPageChanging; WizardPageChanged follows.</summary>
         public WizardPage SelectedPage
@@ -134,11 +134,11 @@ namespace DevComponents.DotNetBar
             Invalidate(new Rectangle(0, 0, Width, HeaderHeight));
         }
 
-        static bool State(eWizardButtonState? s, bool auto) => s == eWizardButtonState.True || (s != eWizardButtonState.False && auto);
+        private static bool State(eWizardButtonState? s, bool auto) => s == eWizardButtonState.True || (s != eWizardButtonState.False && auto);
 
-        static string Caption(string s) => s != null && s.StartsWith("#") ? s.Substring(1) : s;
+        private static string Caption(string s) => s != null && s.StartsWith("#") ? s.Substring(1) : s;
 
-        void Show(WizardPage page)
+        private void Show(WizardPage page)
         {
             _selected = page;
             foreach (var p in WizardPages) p.Visible = p == page;
@@ -146,7 +146,7 @@ namespace DevComponents.DotNetBar
             UpdatePage();
         }
 
-        void Navigate(int step)
+        private void Navigate(int step)
         {
             int i = WizardPages.IndexOf(_selected) + step;
             if (i < 0 || i >= WizardPages.Count) return;
@@ -156,7 +156,7 @@ namespace DevComponents.DotNetBar
             SelectedPage = e.NewPage;
         }
 
-        void Finish()
+        private void Finish()
         {
             var e = new CancelEventArgs();
             FinishButtonClick?.Invoke(this, e);
@@ -164,7 +164,7 @@ namespace DevComponents.DotNetBar
             if (!e.Cancel && form != null && form.DialogResult != DialogResult.None && !form.Modal) form.Close();
         }
 
-        void Close(DialogResult result)
+        private void Close(DialogResult result)
         {
             var form = FindForm();
             if (form == null) return;
