@@ -67,7 +67,15 @@ namespace DevComponents.DotNetBar.Controls
         public object CheckValue { get; set; }
         public bool FocusCuesEnabled { get; set; }
         public VisualStyle BackgroundStyle { get; } = new VisualStyle();
-        public eCheckBoxStyle CheckBoxStyle { get => _style; set { _style = value; Invalidate(); } }
+        public eCheckBoxStyle CheckBoxStyle
+        {
+            get => _style;
+            set
+            {
+                _style = value;
+                Invalidate();
+            }
+        }
         public bool Checked { get => _state == CheckState.Checked; set => CheckState = value ? CheckState.Checked : CheckState.Unchecked; }
 
         public CheckState CheckState
@@ -75,22 +83,29 @@ namespace DevComponents.DotNetBar.Controls
             get => _state;
             set
             {
-                if (_state == value) return;
+                if (_state == value)
+                    return;
                 bool was = Checked;
                 _state = value;
                 Invalidate();
-                if (was == Checked) return;
+                if (was == Checked)
+                    return;
                 CheckedChanged?.Invoke(this, EventArgs.Empty);
                 if (Checked && _style == eCheckBoxStyle.RadioButton && Parent != null)
                     foreach (Control c in Parent.Controls)
-                        if (c != this && c is CheckBoxX x && x._style == eCheckBoxStyle.RadioButton) x.Checked = false;
+                        if (c != this && c is CheckBoxX x && x._style == eCheckBoxStyle.RadioButton)
+                            x.Checked = false;
             }
         }
 
         public override bool AutoSize
         {
             get => base.AutoSize;
-            set { base.AutoSize = value; Fit(); }
+            set
+            {
+                base.AutoSize = value;
+                Fit();
+            }
         }
 
         public override Size GetPreferredSize(Size proposedSize)
@@ -101,16 +116,27 @@ namespace DevComponents.DotNetBar.Controls
 
         private void Fit()
         {
-            if (AutoSize) Size = GetPreferredSize(Size.Empty);
+            if (AutoSize)
+                Size = GetPreferredSize(Size.Empty);
             Invalidate();
         }
 
-        protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); Fit(); }
-        protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); Fit(); }
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            Fit();
+        }
+
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            Fit();
+        }
 
         private void Toggle()
         {
-            if (!Enabled) return;
+            if (!Enabled)
+                return;
             Focus();
             Checked = _style == eCheckBoxStyle.RadioButton || !Checked;
         }
@@ -118,16 +144,22 @@ namespace DevComponents.DotNetBar.Controls
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
-            if (e.Button == MouseButtons.Left && ClientRectangle.Contains(e.Location)) Toggle();
+            if (e.Button == MouseButtons.Left && ClientRectangle.Contains(e.Location))
+                Toggle();
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            if (e.KeyCode == Keys.Space) Toggle();
+            if (e.KeyCode == Keys.Space)
+                Toggle();
         }
 
-        protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); Invalidate(); }
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            Invalidate();
+        }
 
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -142,7 +174,8 @@ namespace DevComponents.DotNetBar.Controls
                 g.FillRectangle(Enabled ? SystemBrushes.ControlText : SystemBrushes.GrayText, box.X + 3, box.Y + 3, box.Width - 6, box.Height - 6);
             var text = new Rectangle(18, 0, Width - 18, Height);
             TextRenderer.DrawText(g, Text, Font, text, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
-            if (Focused && FocusCuesEnabled) ControlPaint.DrawFocusRectangle(g, text);
+            if (Focused && FocusCuesEnabled)
+                ControlPaint.DrawFocusRectangle(g, text);
         }
     }
 }

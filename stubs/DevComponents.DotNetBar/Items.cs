@@ -11,7 +11,11 @@ namespace DevComponents.DotNetBar
     public class ItemCollection : List<BaseItem>
     {
         internal event EventHandler Changed;
-        public new void AddRange(IEnumerable<BaseItem> items) { base.AddRange(items); Changed?.Invoke(this, EventArgs.Empty); }
+        public new void AddRange(IEnumerable<BaseItem> items)
+        {
+            base.AddRange(items);
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
     }
 
     public class BaseItem : Component
@@ -21,16 +25,52 @@ namespace DevComponents.DotNetBar
         internal event EventHandler Changed;
 
         public string Name { get; set; }
-        public string Text { get => _text; set { _text = value; OnChanged(); } }
-        public string Tooltip { get => _tooltip; set { _tooltip = value; OnChanged(); } }
+        public string Text
+        {
+            get => _text;
+            set
+            {
+                _text = value;
+                OnChanged();
+            }
+        }
+        public string Tooltip
+        {
+            get => _tooltip;
+            set
+            {
+                _tooltip = value;
+                OnChanged();
+            }
+        }
         public object Tag { get; set; }
-        public bool Enabled { get => _enabled; set { _enabled = value; OnChanged(); } }
-        public bool Visible { get => _visible; set { _visible = value; OnChanged(); } }
+        public bool Enabled
+        {
+            get => _enabled;
+            set
+            {
+                _enabled = value;
+                OnChanged();
+            }
+        }
+        public bool Visible
+        {
+            get => _visible;
+            set
+            {
+                _visible = value;
+                OnChanged();
+            }
+        }
         public ItemCollection SubItems { get; } = new ItemCollection();
         public event EventHandler Click;
 
         /// <summary>Raises Click as a user click would; nothing happens while disabled.</summary>
-        public void RaiseClick() { if (Enabled) Click?.Invoke(this, EventArgs.Empty); }
+        public void RaiseClick()
+        {
+            if (Enabled)
+                Click?.Invoke(this, EventArgs.Empty);
+        }
         protected void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
     }
 
@@ -38,8 +78,24 @@ namespace DevComponents.DotNetBar
     {
         private Image _image;
         private Icon _icon;
-        public Image Image { get => _image; set { _image = value; OnChanged(); } }
-        public Icon Icon { get => _icon; set { _icon = value; OnChanged(); } }
+        public Image Image
+        {
+            get => _image;
+            set
+            {
+                _image = value;
+                OnChanged();
+            }
+        }
+        public Icon Icon
+        {
+            get => _icon;
+            set
+            {
+                _icon = value;
+                OnChanged();
+            }
+        }
         public bool AutoExpandOnClick { get; set; }
         internal Image Picture => _image ?? _icon?.ToBitmap();
     }
@@ -65,7 +121,11 @@ namespace DevComponents.DotNetBar
         public Color SingleLineColor { get; set; }
         public eDotNetBarStyle Style { get; set; }
 
-        protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); _strip.Font = Font; }
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            _strip.Font = Font;
+        }
 
         public void BeginInit() { }
         public void EndInit() => Rebuild();
@@ -84,7 +144,8 @@ namespace DevComponents.DotNetBar
         private void ItemChanged(object sender, EventArgs e)
         {
             foreach (ToolStripItem entry in _strip.Items)
-                if (entry.Tag == sender) Sync(entry);
+                if (entry.Tag == sender)
+                    Sync(entry);
         }
 
         internal static ToolStripItem MakeEntry(BaseItem item, bool menu)
@@ -110,16 +171,22 @@ namespace DevComponents.DotNetBar
     /// <summary>Holds menus (as items) and pops up an item's SubItems on a right click on a control.</summary>
     public class ContextMenuBar : Bar
     {
-        public ContextMenuBar() { Visible = false; Size = Size.Empty; }
+        public ContextMenuBar()
+        {
+            Visible = false;
+            Size = Size.Empty;
+        }
 
         public void SetContextMenuEx(Control control, BaseItem menu)
         {
             control.MouseUp += (s, e) =>
             {
-                if (e.Button != MouseButtons.Right) return;
+                if (e.Button != MouseButtons.Right)
+                    return;
                 var cms = new ContextMenuStrip();
                 foreach (var sub in menu.SubItems)
-                    if (sub.Visible) cms.Items.Add(MakeEntry(sub, true));
+                    if (sub.Visible)
+                        cms.Items.Add(MakeEntry(sub, true));
                 cms.Closed += (s2, e2) => control.BeginInvoke((Action)cms.Dispose);
                 cms.Show(control, e.Location);
             };

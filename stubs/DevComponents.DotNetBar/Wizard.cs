@@ -9,7 +9,11 @@ namespace DevComponents.DotNetBar
 {
     public class WizardCancelPageChangeEventArgs : CancelEventArgs
     {
-        public WizardCancelPageChangeEventArgs(WizardPage oldPage, WizardPage newPage) { OldPage = oldPage; NewPage = newPage; }
+        public WizardCancelPageChangeEventArgs(WizardPage oldPage, WizardPage newPage)
+        {
+            OldPage = oldPage;
+            NewPage = newPage;
+        }
         public WizardPage OldPage { get; }
         public WizardPage NewPage { get; set; }
     }
@@ -30,17 +34,61 @@ namespace DevComponents.DotNetBar
         private string _title, _description;
         private eWizardButtonState _next, _back, _finish;
 
-        public string PageTitle { get => _title; set { _title = value; Changed(); } }
-        public string PageDescription { get => _description; set { _description = value; Changed(); } }
-        public eWizardButtonState NextButtonEnabled { get => _next; set { _next = value; Changed(); } }
-        public eWizardButtonState BackButtonEnabled { get => _back; set { _back = value; Changed(); } }
-        public eWizardButtonState FinishButtonEnabled { get => _finish; set { _finish = value; Changed(); } }
+        public string PageTitle
+        {
+            get => _title;
+            set
+            {
+                _title = value;
+                Changed();
+            }
+        }
+        public string PageDescription
+        {
+            get => _description;
+            set
+            {
+                _description = value;
+                Changed();
+            }
+        }
+        public eWizardButtonState NextButtonEnabled
+        {
+            get => _next;
+            set
+            {
+                _next = value;
+                Changed();
+            }
+        }
+        public eWizardButtonState BackButtonEnabled
+        {
+            get => _back;
+            set
+            {
+                _back = value;
+                Changed();
+            }
+        }
+        public eWizardButtonState FinishButtonEnabled
+        {
+            get => _finish;
+            set
+            {
+                _finish = value;
+                Changed();
+            }
+        }
         public bool AntiAlias { get; set; }
         public VisualStyle Style { get; } = new VisualStyle();
         public VisualStyle StyleMouseDown { get; } = new VisualStyle();
         public VisualStyle StyleMouseOver { get; } = new VisualStyle();
 
-        private void Changed() { if (Parent is Wizard w && w.SelectedPage == this) w.UpdatePage(); }
+        private void Changed()
+        {
+            if (Parent is Wizard w && w.SelectedPage == this)
+                w.UpdatePage();
+        }
     }
 
     /// <summary>The pages of a Wizard, in order; adding a page makes it a child of the wizard.</summary>
@@ -48,8 +96,16 @@ namespace DevComponents.DotNetBar
     {
         private readonly Wizard _owner;
         internal WizardPageCollection(Wizard owner) { _owner = owner; }
-        public new void Add(WizardPage page) { base.Add(page); _owner.Attach(page); }
-        public void AddRange(WizardPage[] pages) { foreach (var p in pages) Add(p); }
+        public new void Add(WizardPage page)
+        {
+            base.Add(page);
+            _owner.Attach(page);
+        }
+        public void AddRange(WizardPage[] pages)
+        {
+            foreach (var p in pages)
+                Add(p);
+        }
     }
 
     /// <summary>A header with the page's title, description and image; the selected page; Back, Next, Finish, Cancel (and Help) buttons.</summary>
@@ -65,7 +121,11 @@ namespace DevComponents.DotNetBar
         {
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
             WizardPages = new WizardPageCollection(this);
-            BackButtonText = "< Back"; NextButtonText = "Next >"; FinishButtonText = "Finish"; CancelButtonText = "Cancel"; HelpButtonText = "Help";
+            BackButtonText = "< Back";
+            NextButtonText = "Next >";
+            FinishButtonText = "Finish";
+            CancelButtonText = "Cancel";
+            HelpButtonText = "Help";
             foreach (var b in new[] { _back, _next, _finish, _cancel, _help })
             {
                 b.Size = new Size(75, 23);
@@ -96,7 +156,16 @@ namespace DevComponents.DotNetBar
         public Font HeaderCaptionFont { get; set; }
         public Font HeaderDescriptionFont { get; set; }
         public Image HeaderImage { get; set; }
-        public Size HeaderImageSize { get => _imageSize; set { _imageSize = value; PerformLayout(); Invalidate(); } }
+        public Size HeaderImageSize
+        {
+            get => _imageSize;
+            set
+            {
+                _imageSize = value;
+                PerformLayout();
+                Invalidate();
+            }
+        }
         public string LicenseKey { get; set; }
 
         private int HeaderHeight => Math.Max(_imageSize.Height + 12, 60);
@@ -109,19 +178,26 @@ namespace DevComponents.DotNetBar
             {
                 var old = _selected;
                 Show(value);
-                if (old != value) WizardPageChanged?.Invoke(this, new WizardPageChangeEventArgs(value));
+                if (old != value)
+                    WizardPageChanged?.Invoke(this, new WizardPageChangeEventArgs(value));
             }
         }
 
         /// <summary>Same as pressing Next.</summary>
-        public void NavigateNext() { if (_next.Enabled) Navigate(1); }
+        public void NavigateNext()
+        {
+            if (_next.Enabled)
+                Navigate(1);
+        }
 
         internal void Attach(WizardPage page)
         {
             page.Visible = _selected == null;
             Controls.Add(page);
-            if (_selected == null) Show(page);
-            else UpdatePage();
+            if (_selected == null)
+                Show(page);
+            else
+                UpdatePage();
         }
 
         internal void UpdatePage()
@@ -130,7 +206,9 @@ namespace DevComponents.DotNetBar
             _back.Enabled = State(_selected?.BackButtonEnabled, i > 0);
             _next.Enabled = State(_selected?.NextButtonEnabled, i >= 0 && i < n - 1);
             _finish.Enabled = State(_selected?.FinishButtonEnabled, i == n - 1);
-            foreach (var b in new[] { _back, _next }) if (b.Focused && !b.Enabled) (_finish.Enabled ? _finish : _cancel).Focus();
+            foreach (var b in new[] { _back, _next })
+                if (b.Focused && !b.Enabled)
+                    (_finish.Enabled ? _finish : _cancel).Focus();
             Invalidate(new Rectangle(0, 0, Width, HeaderHeight));
         }
 
@@ -141,7 +219,8 @@ namespace DevComponents.DotNetBar
         private void Show(WizardPage page)
         {
             _selected = page;
-            foreach (var p in WizardPages) p.Visible = p == page;
+            foreach (var p in WizardPages)
+                p.Visible = p == page;
             PerformLayout();
             UpdatePage();
         }
@@ -149,10 +228,12 @@ namespace DevComponents.DotNetBar
         private void Navigate(int step)
         {
             int i = WizardPages.IndexOf(_selected) + step;
-            if (i < 0 || i >= WizardPages.Count) return;
+            if (i < 0 || i >= WizardPages.Count)
+                return;
             var e = new WizardCancelPageChangeEventArgs(_selected, WizardPages[i]);
             WizardPageChanging?.Invoke(this, e);
-            if (e.Cancel || e.NewPage == null) return;
+            if (e.Cancel || e.NewPage == null)
+                return;
             SelectedPage = e.NewPage;
         }
 
@@ -161,15 +242,18 @@ namespace DevComponents.DotNetBar
             var e = new CancelEventArgs();
             FinishButtonClick?.Invoke(this, e);
             var form = FindForm();
-            if (!e.Cancel && form != null && form.DialogResult != DialogResult.None && !form.Modal) form.Close();
+            if (!e.Cancel && form != null && form.DialogResult != DialogResult.None && !form.Modal)
+                form.Close();
         }
 
         private void Close(DialogResult result)
         {
             var form = FindForm();
-            if (form == null) return;
+            if (form == null)
+                return;
             form.DialogResult = result;
-            if (!form.Modal) form.Close();
+            if (!form.Modal)
+                form.Close();
         }
 
         protected override void OnLayout(LayoutEventArgs e)
@@ -179,7 +263,8 @@ namespace DevComponents.DotNetBar
             foreach (var (b, gap) in new[] { (_cancel, 0), (_finish, 6), (_next, 12), (_back, 0) })
                 b.Location = new Point(x -= b.Width + gap, y);
             _help.Location = new Point(8, y);
-            foreach (var p in WizardPages) p.Bounds = new Rectangle(0, HeaderHeight, Width, Height - HeaderHeight - FooterHeight);
+            foreach (var p in WizardPages)
+                p.Bounds = new Rectangle(0, HeaderHeight, Width, Height - HeaderHeight - FooterHeight);
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -196,12 +281,14 @@ namespace DevComponents.DotNetBar
                 textRight -= _imageSize.Width + 8;
                 g.DrawImage(HeaderImage, new Rectangle(textRight + 8, (h - _imageSize.Height) / 2, _imageSize.Width, _imageSize.Height));
             }
-            if (_selected == null) return;
+            if (_selected == null)
+                return;
             var title = HeaderCaptionFont ?? (_bold = _bold ?? new Font(Font, FontStyle.Bold));
             var description = HeaderDescriptionFont ?? Font;
             TextRenderer.DrawText(g, _selected.PageTitle, title, new Rectangle(12, 8, textRight - 12, title.Height + 2), ForeColor, TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
             int dx = 12 + HeaderDescriptionIndent, dy = 12 + title.Height;
-            TextRenderer.DrawText(g, _selected.PageDescription, description, new Rectangle(dx, dy, textRight - dx, h - dy - 4), ForeColor, TextFormatFlags.Left | TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis);
+            TextRenderer.DrawText(g, _selected.PageDescription, description, new Rectangle(dx, dy, textRight - dx, h - dy - 4), ForeColor,
+                TextFormatFlags.Left | TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis);
         }
     }
 }
