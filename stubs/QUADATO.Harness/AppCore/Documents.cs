@@ -200,7 +200,9 @@ namespace QUADATO.Harness.AppCore.Controls
 
         public SideBarItem(string id, string ns, string label, Control panel, eSideBarGlobalItems slot, bool b1, string helpTopic)
         {
-            ID = id; Label = label; Panel = panel;
+            ID = id;
+            Label = label;
+            Panel = panel;
         }
 
         public string ID { get; }

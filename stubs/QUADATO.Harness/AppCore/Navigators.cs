@@ -19,7 +19,8 @@ namespace QUADATO.Harness.AppCore.Navigators
         protected TextBox AddField(string label, string text, bool multiline = false)
         {
             Controls.Add(new Label { Text = label, Left = 4, Top = _top, AutoSize = true });
-            var box = new TextBox { Text = text, Left = 4, Top = _top + 16, Width = Width - 8, Multiline = multiline, Height = multiline ? 80 : 20, Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top, ScrollBars = multiline ? ScrollBars.Vertical : ScrollBars.None };
+            var box = new TextBox { Text = text, Left = 4, Top = _top + 16, Width = Width - 8, Multiline = multiline, Height = multiline ? 80 : 20,
+                Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top, ScrollBars = multiline ? ScrollBars.Vertical : ScrollBars.None };
             box.TextChanged += (s, e) => OnContentChanged();
             Controls.Add(box);
             _top += box.Height + 22;

@@ -33,7 +33,11 @@ namespace QUADATO.Harness.Common
 
     public class StringPair
     {
-        public StringPair(string k, string v) { K = k; V = v; }
+        public StringPair(string k, string v)
+        {
+            K = k;
+            V = v;
+        }
         public string K { get; }
         public string V { get; }
     }
@@ -44,8 +48,16 @@ namespace QUADATO.Harness.Common
         private static int _depth;
         static Log() { Trace.Listeners.Add(new ConsoleTraceListener(true)); }
         public static void Write(string text) => Trace.WriteLine(new string(' ', 2 * _depth) + text);
-        public static void StartTaskGroup(string name) { Write(name); _depth++; }
-        public static void EndTaskGroup() { if (_depth > 0) _depth--; }
+        public static void StartTaskGroup(string name)
+        {
+            Write(name);
+            _depth++;
+        }
+        public static void EndTaskGroup()
+        {
+            if (_depth > 0)
+                _depth--;
+        }
         public static void WriteException(Exception ex, bool showStack) => Write(showStack ? ex.ToString() : ex.Message);
     }
 }
@@ -118,12 +130,43 @@ namespace QUADATO.Harness.Common.Actions
 
         public Action(IContainer container) { container?.Add(this); }
 
-        public IContainer CParent { set { if (value != null && Container != value) value.Add(this); } }
+        public IContainer CParent
+        {
+            set
+            {
+                if (value != null && Container != value)
+                    value.Add(this);
+            }
+        }
         public string Name { get; set; }
-        public string Text { get => _text; set { _text = value; OnChanged(); } }
-        public string ToolTipText { get => _toolTip; set { _toolTip = value; OnChanged(); } }
+        public string Text
+        {
+            get => _text;
+            set
+            {
+                _text = value;
+                OnChanged();
+            }
+        }
+        public string ToolTipText
+        {
+            get => _toolTip;
+            set
+            {
+                _toolTip = value;
+                OnChanged();
+            }
+        }
         public string HelpTopic { get; set; }
-        public bool Enabled { get => _enabled; set { _enabled = value; OnChanged(); } }
+        public bool Enabled
+        {
+            get => _enabled;
+            set
+            {
+                _enabled = value;
+                OnChanged();
+            }
+        }
         public bool GlobalShortCut { get; set; }
         public Keys ShortCut { get; set; }
 

@@ -51,9 +51,18 @@ namespace QUADATO.Harness.Common.LrsSystem
                 string key = tag != null && tag.StartsWith("@") ? tag.Substring(1) : langRes.ControlClass + "." + name;
                 string text = this[langRes.Namespace, key, null];
                 string tip = this[langRes.Namespace, key + ".Tooltip", null];
-                if (target is Control c && text != null) c.Text = text;
-                if (target is BaseItem item) { item.Text = text ?? item.Text; item.Tooltip = tip ?? item.Tooltip; }
-                if (target is Actions.Action a) { a.Text = text ?? a.Text; a.ToolTipText = tip ?? a.ToolTipText; }
+                if (target is Control c && text != null)
+                    c.Text = text;
+                if (target is BaseItem item)
+                {
+                    item.Text = text ?? item.Text;
+                    item.Tooltip = tip ?? item.Tooltip;
+                }
+                if (target is Actions.Action a)
+                {
+                    a.Text = text ?? a.Text;
+                    a.ToolTipText = tip ?? a.ToolTipText;
+                }
             }
         }
 

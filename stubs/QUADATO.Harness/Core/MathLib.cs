@@ -17,7 +17,12 @@ namespace QUADATO.Harness.MathLib.Styling
     /// <summary>The application's colour value (RGB).</summary>
     public struct FlexColor
     {
-        public FlexColor(byte r, byte g, byte b) { R = r; G = g; B = b; }
+        public FlexColor(byte r, byte g, byte b)
+        {
+            R = r;
+            G = g;
+            B = b;
+        }
         public byte R { get; }
         public byte G { get; }
         public byte B { get; }

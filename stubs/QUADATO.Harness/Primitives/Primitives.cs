@@ -18,7 +18,9 @@ namespace QUADATO.Harness.Primitives
     {
         protected ActionControlBase(Action action, string group, string name)
         {
-            Action = action; Group = group; Name = name;
+            Action = action;
+            Group = group;
+            Name = name;
         }
 
         public Action Action { get; }
@@ -129,7 +131,8 @@ namespace QUADATO.Harness.Primitives.Browsers
 
         private void Browse()
         {
-            using (var dialog = new OpenFileDialog { Filter = Filter, InitialDirectory = InitialPath, CheckFileExists = CheckFileExists, CheckPathExists = CheckPathExists, DefaultExt = DefaultExt, FileName = DefaultName })
+            using (var dialog = new OpenFileDialog { Filter = Filter, InitialDirectory = InitialPath, CheckFileExists = CheckFileExists,
+                CheckPathExists = CheckPathExists, DefaultExt = DefaultExt, FileName = DefaultName })
                 if (dialog.ShowDialog(FindForm()) == DialogResult.OK)
                     Path = dialog.FileName;
         }
