@@ -31,7 +31,11 @@ namespace QUADATO.Harness.ProjectCore
 
     public class GUIDVerClass
     {
-        public GUIDVerClass(string libId, string libVersion) { LibID = libId; LibVersion = libVersion; }
+        public GUIDVerClass(string libId, string libVersion)
+        {
+            LibID = libId;
+            LibVersion = libVersion;
+        }
         public string LibID { get; }
         public string LibVersion { get; }
     }
@@ -64,7 +68,13 @@ namespace QUADATO.Harness.ProjectCore
 
     public class ElConfiguration
     {
-        public ElConfiguration(string id, string name, string description = "", string partName = "") { Id = id; Name = name; Description = description; PartName = partName; }
+        public ElConfiguration(string id, string name, string description = "", string partName = "")
+        {
+            Id = id;
+            Name = name;
+            Description = description;
+            PartName = partName;
+        }
         public string Id { get; }
         public string Name { get; }
         public string Description { get; }
@@ -74,7 +84,12 @@ namespace QUADATO.Harness.ProjectCore
     /// <summary>A harness or a cable unit of a designer.</summary>
     public class FlexHarness
     {
-        public FlexHarness(string id, string name, bool isCableUnit) { ID = id; Name = name; IsCableUnit = isCableUnit; }
+        public FlexHarness(string id, string name, bool isCableUnit)
+        {
+            ID = id;
+            Name = name;
+            IsCableUnit = isCableUnit;
+        }
         public string ID { get; }
         public string Name { get; }
         public bool IsCableUnit { get; }
@@ -91,7 +106,8 @@ namespace QUADATO.Harness.ProjectCore
     {
         public FlexBaseOrganizer(string id, string name)
         {
-            ID = id; Name = name;
+            ID = id;
+            Name = name;
             LiveObjects.All[id] = this;
         }
 
@@ -148,7 +164,15 @@ namespace QUADATO.Harness.ProjectCore
 
     public struct WHarness
     {
-        internal WHarness(FlexHarness h, FlexDesigner d) : this() { HarnessID = h.ID; HarnessName = h.Name; DesignerID = d.ID; DesignerName = d.Name; DesignerArrangeType = d.ArrangeType; }
+        internal WHarness(FlexHarness h, FlexDesigner d)
+            : this()
+        {
+            HarnessID = h.ID;
+            HarnessName = h.Name;
+            DesignerID = d.ID;
+            DesignerName = d.Name;
+            DesignerArrangeType = d.ArrangeType;
+        }
         public bool Use { get; set; }
         public string HarnessID { get; }
         public string HarnessName { get; }
@@ -159,7 +183,16 @@ namespace QUADATO.Harness.ProjectCore
 
     public struct WCableUnit
     {
-        internal WCableUnit(FlexHarness h, FlexDesigner d) : this() { CableUnitID = h.ID; CableUnitName = h.Name; DesignerID = d.ID; DesignerName = d.Name; DesignerArrangeType = d.ArrangeType; IsValid = d.Occurrences.Any(o => o.OwnerID == h.ID); }
+        internal WCableUnit(FlexHarness h, FlexDesigner d)
+            : this()
+        {
+            CableUnitID = h.ID;
+            CableUnitName = h.Name;
+            DesignerID = d.ID;
+            DesignerName = d.Name;
+            DesignerArrangeType = d.ArrangeType;
+            IsValid = d.Occurrences.Any(o => o.OwnerID == h.ID);
+        }
         public bool Use { get; set; }
         public string CableUnitID { get; }
         public string CableUnitName { get; }
@@ -216,7 +249,11 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
     {
         public BaseOccurrence(string id, string name, OccurrenceType type, string libId = null, string libVersion = null)
         {
-            ID = id; Name = name; OccType = type; LibID = libId; LibVersion = libVersion;
+            ID = id;
+            Name = name;
+            OccType = type;
+            LibID = libId;
+            LibVersion = libVersion;
             LiveObjects.All[id] = this;
         }
 
@@ -253,13 +290,21 @@ namespace QUADATO.Harness.ProjectCore.Occurrences
     /// <summary>A part attached to a master occurrence (an accessory).</summary>
     public class OccAttachedPart : BaseOccurrence
     {
-        public OccAttachedPart(string id, string name, BaseOccurrence master, string libId = null, string libVersion = null) : base(id, name, OccurrenceType.Accessory, libId, libVersion) { MasterOccurrence = master; }
+        public OccAttachedPart(string id, string name, BaseOccurrence master, string libId = null, string libVersion = null)
+            : base(id, name, OccurrenceType.Accessory, libId, libVersion)
+        {
+            MasterOccurrence = master;
+        }
         public BaseOccurrence MasterOccurrence { get; }
     }
 
     public class BaseEncapsulatedOcc : BaseOccurrence
     {
-        public BaseEncapsulatedOcc(string id, string name, BaseOccurrence master, string libId = null, string libVersion = null) : base(id, name, OccurrenceType.Accessory, libId, libVersion) { MasterOccurrence = master; }
+        public BaseEncapsulatedOcc(string id, string name, BaseOccurrence master, string libId = null, string libVersion = null)
+            : base(id, name, OccurrenceType.Accessory, libId, libVersion)
+        {
+            MasterOccurrence = master;
+        }
         public BaseOccurrence MasterOccurrence { get; }
     }
 

@@ -34,8 +34,12 @@ namespace QUADATO.Harness.ProjectCore
 
         public ReportSource(string id, string name, DerivationSourceDataType type, string parentId, string parentName, DerivationSourceDataType parentType, string elConfigId)
         {
-            ReportedObjectID = id; ReportedObjectName = name; SourceType = type;
-            ParentID = parentId; ParentName = parentName; ElConfigId = elConfigId;
+            ReportedObjectID = id;
+            ReportedObjectName = name;
+            SourceType = type;
+            ParentID = parentId;
+            ParentName = parentName;
+            ElConfigId = elConfigId;
         }
 
         public string ReportedObjectID { get; }
@@ -58,7 +62,12 @@ namespace QUADATO.Harness.ProjectCore
     /// <summary>The occurrences one source gives to a reporter.</summary>
     public class SourceData
     {
-        internal SourceData(ReportSource source, FlexDesigner designer, List<BaseOccurrence> occurrences) { Source = source; Designer = designer; Occurrences = occurrences; }
+        internal SourceData(ReportSource source, FlexDesigner designer, List<BaseOccurrence> occurrences)
+        {
+            Source = source;
+            Designer = designer;
+            Occurrences = occurrences;
+        }
         public ReportSource Source { get; }
         public FlexDesigner Designer { get; }
         public List<BaseOccurrence> Occurrences { get; }
@@ -73,7 +82,14 @@ namespace QUADATO.Harness.ProjectCore
     public class ReportSettings : ICloneable
     {
         public TransDictinarySetting TranslationDictionary { get; set; } = new TransDictinarySetting();
-        public object Clone() => new ReportSettings { TranslationDictionary = new TransDictinarySetting { Enabled = TranslationDictionary.Enabled, LanguageShortCut = TranslationDictionary.LanguageShortCut } };
+        public object Clone() => new ReportSettings
+        {
+            TranslationDictionary = new TransDictinarySetting
+            {
+                Enabled = TranslationDictionary.Enabled,
+                LanguageShortCut = TranslationDictionary.LanguageShortCut
+            }
+        };
     }
 
     public class DocRepChangedEventArg : EventArgs { }
@@ -269,8 +285,10 @@ namespace QUADATO.Harness.ProjectCore
                 entry.IsHeader = (bool)e.Attribute("header");
                 entry.Sortable = (bool)e.Attribute("sortable");
                 entry.OrigOccType = (OccurrenceType)Enum.Parse(typeof(OccurrenceType), (string)e.Attribute("occType"));
-                foreach (XElement p in e.Elements("P")) entry.Properties[(string)p.Attribute("n")] = ReadProp(p);
-                foreach (XElement p in e.Elements("U")) entry.UserDefinedProperties[(string)p.Attribute("n")] = ReadProp(p);
+                foreach (XElement p in e.Elements("P"))
+                    entry.Properties[(string)p.Attribute("n")] = ReadProp(p);
+                foreach (XElement p in e.Elements("U"))
+                    entry.UserDefinedProperties[(string)p.Attribute("n")] = ReadProp(p);
                 return entry;
             }).ToList());
             return report;
@@ -308,7 +326,9 @@ namespace QUADATO.Harness.ProjectCore
         private XElement DataXml() => new XElement("Report", new XAttribute("name", Name),
             new XElement("Columns", Reporter.Formater.RepColumns.Select(c => new XElement("Column", new XAttribute("id", c.ColumnID), new XAttribute("name", c.ColumnName)))),
             new XElement("Rows", Reporter.Formater.Select(e => new XElement("Row", Reporter.Formater.RepColumns.Select(c =>
-                new XElement("Cell", new XAttribute("column", c.ColumnID), ((c.UserDefined ? e.UserDefinedProperties : e.Properties).TryGetValue(c.ColumnID, out Property p) ? p.GetDisplayValue() : null) ?? ""))))));
+                new XElement("Cell", new XAttribute("column", c.ColumnID),
+                    ((c.UserDefined ? e.UserDefinedProperties : e.Properties).TryGetValue(c.ColumnID, out Property p)
+                        ? p.GetDisplayValue() : null) ?? ""))))));
 
         private static DerivationSourceDataType Parse(string s) => (DerivationSourceDataType)Enum.Parse(typeof(DerivationSourceDataType), s);
 

@@ -76,7 +76,15 @@ namespace QUADATO.Harness.ProjectCore.Report
         protected static IEnumerable<BaseReportEntry> OwnerRows(List<SourceData> data, bool cableUnits) =>
             from d in data
             where d.Source.SourceType == DerivationSourceDataType.Main && d.Designer.Harnesses.Any(h => h.ID == d.Source.ReportedObjectID && h.IsCableUnit == cableUnits)
-            select new BaseReportEntry { Properties = { ["Name"] = new Property(d.Source.ReportedObjectName), ["Designer"] = new Property(d.Designer.Name), ["Parts"] = new Property((double)d.Occurrences.Count(o => o.LibID != null)) } };
+            select new BaseReportEntry
+            {
+                Properties =
+                {
+                    ["Name"] = new Property(d.Source.ReportedObjectName),
+                    ["Designer"] = new Property(d.Designer.Name),
+                    ["Parts"] = new Property((double)d.Occurrences.Count(o => o.LibID != null))
+                }
+            };
     }
 
     public class HarnessesReporter : BaseReporter
@@ -228,7 +236,10 @@ namespace QUADATO.Harness.ProjectCore.Reports.Formaters
     {
         public ReportColumn(string id, string name, ColumnFormating format, bool userDefined = false)
         {
-            ColumnID = id; ColumnName = name; ColumnFormat = format; UserDefined = userDefined;
+            ColumnID = id;
+            ColumnName = name;
+            ColumnFormat = format;
+            UserDefined = userDefined;
         }
 
         public string ColumnID { get; }
@@ -242,7 +253,11 @@ namespace QUADATO.Harness.ProjectCore.Reports.Formaters
     /// <summary>The configured default sort: a column and a direction.</summary>
     public class ReportColumnSort
     {
-        public ReportColumnSort(string columnId, bool descending) { ColumnID = columnId; Descending = descending; }
+        public ReportColumnSort(string columnId, bool descending)
+        {
+            ColumnID = columnId;
+            Descending = descending;
+        }
         public string ColumnID { get; }
         public bool Descending { get; }
     }
