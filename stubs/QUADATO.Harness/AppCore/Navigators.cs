@@ -1,7 +1,6 @@
 // Stand-in for the host application's side-bar navigator panels (general information and custom
 // properties of a document) and its save-as-template command.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.AppCore.Documents;

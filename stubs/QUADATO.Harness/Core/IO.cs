@@ -1,7 +1,6 @@
 // Stand-in for the host application's file-system helpers (QUADATO.Harness.IO).
 using System;
 using System.IO;
-using System.Linq;
 using QUADATO.Harness.ProjectCore;
 
 namespace QUADATO.Harness.IO

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using Action = QUADATO.Harness.Common.Actions.Action;
 
 namespace QUADATO.Harness.Primitives
