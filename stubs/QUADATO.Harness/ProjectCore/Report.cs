@@ -24,7 +24,6 @@ namespace QUADATO.Harness.ProjectCore
     public interface IDataSource
     {
         string ReportedObjectID { get; }
-        string ParentID { get; }
     }
 
     /// <summary>A source of a report: a harness or cable unit (Main) in its designer, or a designer alone.</summary>
