@@ -37,7 +37,7 @@ namespace QUADATO.Harness.AppCore.Utils
     /// <summary>Saves and loads a docking manager's layout in a file of the user's settings folder.</summary>
     public static class UIFormSet
     {
-        public static string Folder { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QUADATO");
+        public static string Folder { get; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QUADATO");
 
         public static void SaveDockSites(string fileName, UIProvider.DockManager manager)
         {

@@ -83,7 +83,7 @@ namespace QUADATO.Harness.Core.Settings
 
     public class AutoBackupSetting
     {
-        public AutoBackupType Type { get; set; } = AutoBackupType.OnSave;
+        public AutoBackupType Type { get; } = AutoBackupType.OnSave;
     }
 
     /// <summary>The user's settings, kept in memory for the session.</summary>
@@ -92,26 +92,26 @@ namespace QUADATO.Harness.Core.Settings
         public static StudioSettings Instance { get; } = new StudioSettings();
 
         public AutoBackupSetting AutoBackup { get; } = new AutoBackupSetting();
-        public string DefaultTemplatePath { get; set; } = string.Empty;
+        public string DefaultTemplatePath { get; } = string.Empty;
         public int ReportExport_FilterIndex { get; set; } = 1;
         public string ReportExport_Path { get; set; } = string.Empty;
-        public bool ExportReportHeaders { get; set; } = true;
+        public bool ExportReportHeaders { get; } = true;
         public string Report_Externally_last_path { get; set; } = string.Empty;
         public string TranslationDictionaryPath { get; set; } = string.Empty;
         /// <summary>The settings object being edited, set by Commit.</summary>
         public object ActualDocument { get; private set; }
 
-        public StringPair ReportExternallyAccessory { get; set; } = new StringPair(string.Empty, string.Empty);
-        public StringPair ReportExternallyAggregatedBom { get; set; } = new StringPair(string.Empty, string.Empty);
-        public StringPair ReportExternallyFlatBom { get; set; } = new StringPair(string.Empty, string.Empty);
-        public StringPair ReportExternallyCables { get; set; } = new StringPair(string.Empty, string.Empty);
-        public StringPair ReportExternallyConnector { get; set; } = new StringPair(string.Empty, string.Empty);
-        public StringPair ReportExternallySpecialComponent { get; set; } = new StringPair(string.Empty, string.Empty);
-        public StringPair ReportExternallySurfProt { get; set; } = new StringPair(string.Empty, string.Empty);
-        public StringPair ReportExternallyWireList { get; set; } = new StringPair(string.Empty, string.Empty);
-        public StringPair ReportExternallyCableUnit { get; set; } = new StringPair(string.Empty, string.Empty);
-        public StringPair ReportExternallyWireHarness { get; set; } = new StringPair(string.Empty, string.Empty);
-        public StringPair ReportExternallyAssembly { get; set; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallyAccessory { get; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallyAggregatedBom { get; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallyFlatBom { get; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallyCables { get; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallyConnector { get; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallySpecialComponent { get; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallySurfProt { get; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallyWireList { get; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallyCableUnit { get; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallyWireHarness { get; } = new StringPair(string.Empty, string.Empty);
+        public StringPair ReportExternallyAssembly { get; } = new StringPair(string.Empty, string.Empty);
 
         public event Events.EPEventHandler SettingsChanged;
 

@@ -113,7 +113,7 @@ namespace QUADATO.Harness.ProjectCore
 
         public string ID { get; }
         public string Name { get; }
-        public DataReaderStatus ReaderStatus { get; set; } = DataReaderStatus.ReaderOn;
+        public DataReaderStatus ReaderStatus { get; } = DataReaderStatus.ReaderOn;
         public SelectSet SelectSet { get; } = new SelectSet();
         /// <summary>The occurrences the view was fitted to by the last FitToSelectSet.</summary>
         public List<Occurrences.BaseOccurrence> FittedTo { get; private set; } = new List<Occurrences.BaseOccurrence>();
