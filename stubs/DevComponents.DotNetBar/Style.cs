@@ -4,12 +4,12 @@ using System.Drawing;
 namespace DevComponents.DotNetBar
 {
     public enum eWizardButtonState { Default, True, False }
-    public enum eButtonColor { Default, Office2007WithBackground }
-    public enum eDotNetBarStyle { Default, Office2007 }
+    public enum eButtonColor { Office2007WithBackground }
+    public enum eDotNetBarStyle { Office2007 }
     public enum eColorSchemePart { None, BarBackground, BarDockedBorder, PanelText }
-    public enum eCornerType { Default, Square }
+    public enum eCornerType { Square }
     public enum eStyleTextAlignment { Near, Center }
-    public enum eStyleBorderType { None, Etched }
+    public enum eStyleBorderType { Etched }
     public enum eTabStripAlignment { Top }
     public enum eCheckBoxStyle { CheckBox, RadioButton }
 

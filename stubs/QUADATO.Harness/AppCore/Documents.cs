@@ -58,7 +58,7 @@ namespace QUADATO.Harness.AppCore.Utils
 
 namespace QUADATO.Harness.AppCore.Shared
 {
-    public enum HpDModule { NONE, REPORT }
+    public enum HpDModule { REPORT }
 }
 
 namespace QUADATO.Harness.AppCore.Interfaces

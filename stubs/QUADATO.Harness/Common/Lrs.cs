@@ -13,7 +13,7 @@ namespace QUADATO.Harness.Common.LrsSystem
     [Flags]
     public enum LRSOption
     {
-        None = 0, LRSAll = 1, Auto = 2, Fixed = 4, NoLRSCountry = 8, Setup = 16, AllCountriesButNotThisLanguage = 32,
+        LRSAll = 1, Auto = 2, Fixed = 4, NoLRSCountry = 8, Setup = 16, AllCountriesButNotThisLanguage = 32,
         UseLRS = 64, NoLRS = 128, Process = 256, Instance = 512, IncSim = 1024
     }
 

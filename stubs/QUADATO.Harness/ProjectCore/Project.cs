@@ -12,7 +12,7 @@ namespace QUADATO.Harness.ProjectCore
 {
     public interface ICommonDocProps { }
 
-    public enum DataReaderStatus { ReaderOff, ReaderOn, AllDataRead }
+    public enum DataReaderStatus { ReaderOn, AllDataRead }
     public enum DataReaderRequest { AllData }
     public enum ArrangeType { Designer, WorkSpace, Workdesk }
     public enum FlexDocType { WorkArea, WorkDesk }
