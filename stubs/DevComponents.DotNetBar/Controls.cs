@@ -174,8 +174,6 @@ namespace DevComponents.DotNetBar.Controls
                 g.FillRectangle(Enabled ? SystemBrushes.ControlText : SystemBrushes.GrayText, box.X + 3, box.Y + 3, box.Width - 6, box.Height - 6);
             var text = new Rectangle(18, 0, Width - 18, Height);
             TextRenderer.DrawText(g, Text, Font, text, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
-            if (Focused && FocusCuesEnabled)
-                ControlPaint.DrawFocusRectangle(g, text);
         }
     }
 }
