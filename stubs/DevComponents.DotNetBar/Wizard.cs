@@ -108,30 +108,23 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>A header with the page's title, description and image; the selected page; Back, Next, Finish, Cancel (and Help) buttons.</summary>
+    /// <summary>A header with the page's title, description and image; the selected page; Back, Next, Finish and Cancel buttons.</summary>
     public class Wizard : Control
     {
         private const int FooterHeight = 46;
-        private readonly Button _back = new Button(), _next = new Button(), _finish = new Button(), _cancel = new Button(), _help = new Button();
+        private readonly Button _back = new Button(), _next = new Button(), _finish = new Button(), _cancel = new Button();
         private WizardPage _selected;
         private Size _imageSize = new Size(48, 48);
-        private Font _bold;
 
         public Wizard()
         {
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
             WizardPages = new WizardPageCollection(this);
-            BackButtonText = "< Back";
-            NextButtonText = "Next >";
-            FinishButtonText = "Finish";
-            CancelButtonText = "Cancel";
-            HelpButtonText = "Help";
-            foreach (var b in new[] { _back, _next, _finish, _cancel, _help })
+            foreach (var b in new[] { _back, _next, _finish, _cancel })
             {
                 b.Size = new Size(75, 23);
                 Controls.Add(b);
             }
-            _help.Visible = false;
             _back.Click += (s, e) => Navigate(-1);
             _next.Click += (s, e) => Navigate(1);
             _finish.Click += (s, e) => Finish();
@@ -147,8 +140,8 @@ namespace DevComponents.DotNetBar
         public string NextButtonText { get => _next.Text; set => _next.Text = Caption(value); }
         public string FinishButtonText { get => _finish.Text; set => _finish.Text = Caption(value); }
         public string CancelButtonText { get => _cancel.Text; set => _cancel.Text = Caption(value); }
-        public string HelpButtonText { get => _help.Text; set => _help.Text = Caption(value); }
-        public bool HelpButtonVisible { get => _help.Visible; set => _help.Visible = value; }
+        public string HelpButtonText { get; set; }
+        public bool HelpButtonVisible { get; set; }
         public int FinishButtonTabIndex { get => _finish.TabIndex; set => _finish.TabIndex = value; }
         public int HeaderDescriptionIndent { get; set; }
         public VisualStyle FooterStyle { get; } = new VisualStyle();
@@ -262,7 +255,6 @@ namespace DevComponents.DotNetBar
             int y = Height - FooterHeight + (FooterHeight - 23) / 2, x = Width - 8;
             foreach (var (b, gap) in new[] { (_cancel, 0), (_finish, 6), (_next, 12), (_back, 0) })
                 b.Location = new Point(x -= b.Width + gap, y);
-            _help.Location = new Point(8, y);
             foreach (var p in WizardPages)
                 p.Bounds = new Rectangle(0, HeaderHeight, Width, Height - HeaderHeight - FooterHeight);
         }
@@ -271,7 +263,7 @@ namespace DevComponents.DotNetBar
         {
             var g = e.Graphics;
             int h = HeaderHeight;
-            using (var back = new SolidBrush(HeaderStyle.BackColor.IsEmpty ? Color.White : HeaderStyle.BackColor))
+            using (var back = new SolidBrush(HeaderStyle.BackColor))
                 g.FillRectangle(back, 0, 0, Width, h);
             ControlPaint.DrawBorder3D(g, 0, h - 2, Width, 2, Border3DStyle.Etched, Border3DSide.Top);
             ControlPaint.DrawBorder3D(g, 0, Height - FooterHeight, Width, 2, Border3DStyle.Etched, Border3DSide.Top);
@@ -283,8 +275,8 @@ namespace DevComponents.DotNetBar
             }
             if (_selected == null)
                 return;
-            var title = HeaderCaptionFont ?? (_bold = _bold ?? new Font(Font, FontStyle.Bold));
-            var description = HeaderDescriptionFont ?? Font;
+            var title = HeaderCaptionFont;
+            var description = HeaderDescriptionFont;
             TextRenderer.DrawText(g, _selected.PageTitle, title, new Rectangle(12, 8, textRight - 12, title.Height + 2), ForeColor, TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
             int dx = 12 + HeaderDescriptionIndent, dy = 12 + title.Height;
             TextRenderer.DrawText(g, _selected.PageDescription, description, new Rectangle(dx, dy, textRight - dx, h - dy - 4), ForeColor,
