@@ -11,35 +11,91 @@ namespace DevComponents.DotNetBar
     public class ItemCollection : List<BaseItem>
     {
         internal event EventHandler Changed;
-        public new void AddRange(IEnumerable<BaseItem> items) { base.AddRange(items); Changed?.Invoke(this, EventArgs.Empty); }
+        public new void AddRange(IEnumerable<BaseItem> items)
+        {
+            base.AddRange(items);
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
     }
 
     public class BaseItem : Component
     {
-        string _text, _tooltip;
-        bool _enabled = true, _visible = true;
+        private string _text, _tooltip;
+        private bool _enabled = true, _visible = true;
         internal event EventHandler Changed;
 
         public string Name { get; set; }
-        public string Text { get => _text; set { _text = value; OnChanged(); } }
-        public string Tooltip { get => _tooltip; set { _tooltip = value; OnChanged(); } }
+        public string Text
+        {
+            get => _text;
+            set
+            {
+                _text = value;
+                OnChanged();
+            }
+        }
+        public string Tooltip
+        {
+            get => _tooltip;
+            set
+            {
+                _tooltip = value;
+                OnChanged();
+            }
+        }
         public object Tag { get; set; }
-        public bool Enabled { get => _enabled; set { _enabled = value; OnChanged(); } }
-        public bool Visible { get => _visible; set { _visible = value; OnChanged(); } }
+        public bool Enabled
+        {
+            get => _enabled;
+            set
+            {
+                _enabled = value;
+                OnChanged();
+            }
+        }
+        public bool Visible
+        {
+            get => _visible;
+            set
+            {
+                _visible = value;
+                OnChanged();
+            }
+        }
         public ItemCollection SubItems { get; } = new ItemCollection();
         public event EventHandler Click;
 
         /// <summary>Raises Click as a user click would; nothing happens while disabled.</summary>
-        public void RaiseClick() { if (Enabled) Click?.Invoke(this, EventArgs.Empty); }
+        public void RaiseClick()
+        {
+            if (Enabled)
+                Click?.Invoke(this, EventArgs.Empty);
+        }
         protected void OnChanged() => Changed?.Invoke(this, EventArgs.Empty);
     }
 
     public class ButtonItem : BaseItem
     {
-        Image _image;
-        Icon _icon;
-        public Image Image { get => _image; set { _image = value; OnChanged(); } }
-        public Icon Icon { get => _icon; set { _icon = value; OnChanged(); } }
+        private Image _image;
+        private Icon _icon;
+        public Image Image
+        {
+            get => _image;
+            set
+            {
+                _image = value;
+                OnChanged();
+            }
+        }
+        public Icon Icon
+        {
+            get => _icon;
+            set
+            {
+                _icon = value;
+                OnChanged();
+            }
+        }
         public bool AutoExpandOnClick { get; set; }
         internal Image Picture => _image ?? _icon?.ToBitmap();
     }
@@ -47,7 +103,7 @@ namespace DevComponents.DotNetBar
     /// <summary>A tool bar that shows its items as flat buttons.</summary>
     public class Bar : Control, ISupportInitialize
     {
-        readonly ToolStrip _strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, RenderMode = ToolStripRenderMode.System };
+        private readonly ToolStrip _strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, RenderMode = ToolStripRenderMode.System };
 
         public Bar()
         {
@@ -65,12 +121,16 @@ namespace DevComponents.DotNetBar
         public Color SingleLineColor { get; set; }
         public eDotNetBarStyle Style { get; set; }
 
-        protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); _strip.Font = Font; }
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            _strip.Font = Font;
+        }
 
         public void BeginInit() { }
         public void EndInit() => Rebuild();
 
-        void Rebuild()
+        private void Rebuild()
         {
             _strip.Items.Clear();
             foreach (var item in Items)
@@ -81,10 +141,11 @@ namespace DevComponents.DotNetBar
             }
         }
 
-        void ItemChanged(object sender, EventArgs e)
+        private void ItemChanged(object sender, EventArgs e)
         {
             foreach (ToolStripItem entry in _strip.Items)
-                if (entry.Tag == sender) Sync(entry);
+                if (entry.Tag == sender)
+                    Sync(entry);
         }
 
         internal static ToolStripItem MakeEntry(BaseItem item, bool menu)
@@ -96,7 +157,7 @@ namespace DevComponents.DotNetBar
             return entry;
         }
 
-        static void Sync(ToolStripItem entry)
+        private static void Sync(ToolStripItem entry)
         {
             var item = (BaseItem)entry.Tag;
             entry.Text = item.Text;
@@ -110,16 +171,22 @@ namespace DevComponents.DotNetBar
     /// <summary>Holds menus (as items) and pops up an item's SubItems on a right click on a control.</summary>
     public class ContextMenuBar : Bar
     {
-        public ContextMenuBar() { Visible = false; Size = Size.Empty; }
+        public ContextMenuBar()
+        {
+            Visible = false;
+            Size = Size.Empty;
+        }
 
         public void SetContextMenuEx(Control control, BaseItem menu)
         {
             control.MouseUp += (s, e) =>
             {
-                if (e.Button != MouseButtons.Right) return;
+                if (e.Button != MouseButtons.Right)
+                    return;
                 var cms = new ContextMenuStrip();
                 foreach (var sub in menu.SubItems)
-                    if (sub.Visible) cms.Items.Add(MakeEntry(sub, true));
+                    if (sub.Visible)
+                        cms.Items.Add(MakeEntry(sub, true));
                 cms.Closed += (s2, e2) => control.BeginInvoke((Action)cms.Dispose);
                 cms.Show(control, e.Location);
             };

@@ -37,7 +37,7 @@ namespace QUADATO.Harness.AppCore.Utils
     /// <summary>Saves and loads a docking manager's layout in a file of the user's settings folder.</summary>
     public static class UIFormSet
     {
-        public static string Folder { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QUADATO");
+        public static string Folder { get; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "QUADATO");
 
         public static void SaveDockSites(string fileName, UIProvider.DockManager manager)
         {
@@ -58,7 +58,7 @@ namespace QUADATO.Harness.AppCore.Utils
 
 namespace QUADATO.Harness.AppCore.Shared
 {
-    public enum HpDModule { NONE, REPORT }
+    public enum HpDModule { REPORT }
 }
 
 namespace QUADATO.Harness.AppCore.Interfaces
@@ -200,7 +200,9 @@ namespace QUADATO.Harness.AppCore.Controls
 
         public SideBarItem(string id, string ns, string label, Control panel, eSideBarGlobalItems slot, bool b1, string helpTopic)
         {
-            ID = id; Label = label; Panel = panel;
+            ID = id;
+            Label = label;
+            Panel = panel;
         }
 
         public string ID { get; }

@@ -1,7 +1,6 @@
 // Stand-in for the host application's side-bar navigator panels (general information and custom
 // properties of a document) and its save-as-template command.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using QUADATO.Harness.AppCore.Documents;
@@ -19,7 +18,8 @@ namespace QUADATO.Harness.AppCore.Navigators
         protected TextBox AddField(string label, string text, bool multiline = false)
         {
             Controls.Add(new Label { Text = label, Left = 4, Top = _top, AutoSize = true });
-            var box = new TextBox { Text = text, Left = 4, Top = _top + 16, Width = Width - 8, Multiline = multiline, Height = multiline ? 80 : 20, Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top, ScrollBars = multiline ? ScrollBars.Vertical : ScrollBars.None };
+            var box = new TextBox { Text = text, Left = 4, Top = _top + 16, Width = Width - 8, Multiline = multiline, Height = multiline ? 80 : 20,
+                Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top, ScrollBars = multiline ? ScrollBars.Vertical : ScrollBars.None };
             box.TextChanged += (s, e) => OnContentChanged();
             Controls.Add(box);
             _top += box.Height + 22;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using Action = QUADATO.Harness.Common.Actions.Action;
 
 namespace QUADATO.Harness.Primitives
@@ -18,7 +17,9 @@ namespace QUADATO.Harness.Primitives
     {
         protected ActionControlBase(Action action, string group, string name)
         {
-            Action = action; Group = group; Name = name;
+            Action = action;
+            Group = group;
+            Name = name;
         }
 
         public Action Action { get; }
@@ -129,7 +130,8 @@ namespace QUADATO.Harness.Primitives.Browsers
 
         private void Browse()
         {
-            using (var dialog = new OpenFileDialog { Filter = Filter, InitialDirectory = InitialPath, CheckFileExists = CheckFileExists, CheckPathExists = CheckPathExists, DefaultExt = DefaultExt, FileName = DefaultName })
+            using (var dialog = new OpenFileDialog { Filter = Filter, InitialDirectory = InitialPath, CheckFileExists = CheckFileExists,
+                CheckPathExists = CheckPathExists, DefaultExt = DefaultExt, FileName = DefaultName })
                 if (dialog.ShowDialog(FindForm()) == DialogResult.OK)
                     Path = dialog.FileName;
         }
