@@ -301,7 +301,7 @@ namespace QUADATO.Harness.ProjectCore.Reports.Formaters
                 RepColumns = ColumnsNotShown(entries).ToList();
             foreach (BaseReportEntry e in entries)
             {
-                foreach (string id in e.Properties.Keys.Where(id => RepColumns.All(c => c.ColumnID != id)).ToList())
+                foreach (string id in e.Properties.Keys.Where(id => !IsShown(id)).ToList())
                     e.Properties.Remove(id);
             }
             Sort(SortType);
@@ -353,8 +353,10 @@ namespace QUADATO.Harness.ProjectCore.Reports.Formaters
         public IEnumerator<BaseReportEntry> GetEnumerator() => _entries.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
+        private bool IsShown(string columnId) => RepColumns.Any(c => c.ColumnID == columnId);
+
         private IEnumerable<ReportColumn> ColumnsNotShown(IEnumerable<BaseReportEntry> entries) =>
-            entries.SelectMany(e => e.Properties).Where(p => RepColumns.All(c => c.ColumnID != p.Key))
+            entries.SelectMany(e => e.Properties).Where(p => !IsShown(p.Key))
                 .GroupBy(p => p.Key).Select(g => NewColumn(g.Key, g.First().Value));
 
         private static ReportColumn NewColumn(string id, Property p) =>
