@@ -189,6 +189,7 @@ namespace QUADATO.Harness.Report.Binders
 					if (text == null || text.Length <= 0 || (!text.EndsWith(master.ID) && !master.IsRowOthers))
 					{
 						num++;
+						flag = true;
 						continue;
 					}
 					AccessoryReportItem masterInStructure2 = masterInStructure.AddAccessory(sortableAccessoryItem);
