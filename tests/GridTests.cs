@@ -3,9 +3,11 @@ using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.ProjectCore;
 using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Reports.Reporters;
+using QUADATO.Harness.Report.Binders;
 using QUADATO.Harness.Report.Controls;
 using Xunit;
 
@@ -41,7 +43,8 @@ namespace QUADATO.Harness.Report.Tests
         [Fact]
         public void A_caption_click_sorts_text_with_numbers_and_numbers_keeps_unsortable_rows_last_and_is_reapplied_on_load() => Ui.Run(() =>
         {
-            FlexReport report = Host.NewReport(Host.NewProject(), typeof(AggregatedBOMReporter));
+            FlexProject project = Host.NewProject();
+            FlexReport report = Host.NewReport(project, typeof(AggregatedBOMReporter));
             DocReport doc = Host.Open(report);
             var grid = doc.Grid();
             grid.ClickCell(0, grid.Col("Name"));
@@ -56,6 +59,17 @@ namespace QUADATO.Harness.Report.Tests
             Assert.Equal(new[] { "1", "1", "1", "1", "1", "1", "1", "2", "3", "12" }, again.Grid().Column("Quantity"));
             again.Close();
             doc.Close();
+
+            // Two unsortable header rows keep their order, and a row without an entry goes with them.
+            DocReport assembly = Host.Open(Host.NewReport(project, typeof(AssemblyReporter), "hn-1", "hn-2"));
+            grid = assembly.Grid();
+            grid.Rows.Count++;
+            foreach (int click in new[] { 1, 2 })
+            {
+                grid.ClickCell(0, grid.Col("Name"));
+                Assert.Equal(new[] { "Harness 1", "Harness 2", null }, grid.Column("Name").Skip(grid.Rows.Count - 4));
+            }
+            assembly.Close();
         });
 
         [Fact]
@@ -68,6 +82,13 @@ namespace QUADATO.Harness.Report.Tests
             grid.ClickCell(0, grid.Col("Name"), MouseButtons.Left, grid.Col("Pins"));
             Assert.Equal(new[] { "OccType", "LibID", "Pins", "Name" }, report.Reporter.Formater.RepColumns.Take(4).Select(c => c.ColumnID));
             Assert.True(doc.Modified);
+
+            // A binder that nobody listens to takes a drag as well.
+            var unheard = new FlexFlexGrid { Size = new Size(600, 300), AllowDragging = C1.Win.C1FlexGrid.AllowDraggingEnum.Columns };
+            Ui.AtEnd(unheard.Dispose);
+            ReportBinder.CreateBinder(report.Reporter.Formater).Grid = unheard;
+            unheard.ClickCell(0, unheard.Col("Name"), MouseButtons.Left, unheard.Col("OccType"));
+            Assert.Equal(new[] { "Name", "OccType", "LibID", "Pins" }, report.Reporter.Formater.RepColumns.Take(4).Select(c => c.ColumnID));
             doc.Close();
         });
 

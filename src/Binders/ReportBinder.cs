@@ -141,9 +141,9 @@ namespace QUADATO.Harness.Report.Binders
             }
             highStyle = _grid.Styles.Add("hl");
             highStyle.BackColor = Color.LightBlue;
-            // Both styles are added under the name "hl". The sum style is created after the
-            // highlight style.
-            sumStyle = _grid.Styles.Add("hl");
+            // Each style has a name of its own: the grid hands back the existing style for a name
+            // it holds already, so a shared name would make header rows look like sum rows.
+            sumStyle = _grid.Styles.Add("sum");
             sumStyle.BackColor = Color.LightGreen;
             sumStyle.Font = new Font(sumStyle.Font, FontStyle.Bold);
 
@@ -244,7 +244,7 @@ namespace QUADATO.Harness.Report.Binders
         }
 
         /// <summary>
-        /// Stores the clicked column and its current sort flags on the formatter so the next load
+        /// Stores the clicked column and the requested sort order on the formatter so the next load
         /// can reapply them. The event is then marked handled so the grid's own sort does not also
         /// run.
         /// </summary>
@@ -252,14 +252,14 @@ namespace QUADATO.Harness.Report.Binders
         {
             ReportFormater formater = (ReportFormater) DataSource;
             formater.SortColumnName = _grid.Cols[e.Col].Name;
-            formater.SortColumnType = (int)_grid.Cols[e.Col].Sort;
+            formater.SortColumnType = (int)e.Order;
             ExecuteSort(e.Order, e.Col);
             e.Handled = true;
         }
 
         private void OnAfterGridSorted()
         {
-            AfterGridSorted(this);
+            AfterGridSorted?.Invoke(this);
         }
         /// <summary>
         /// Writes 1-based row numbers into column 0 of every row except the first one. It must be
@@ -308,13 +308,14 @@ namespace QUADATO.Harness.Report.Binders
             if (_grid.Cols[e.Col].DataType == typeof (FlexColor))
             {
                 FlexColor color;
-                Bitmap image = new Bitmap(16, 16);
-                Graphics graphics = Graphics.FromImage(image);
                 if (_grid[e.Row, e.Col] != null)
                 {
+                    Bitmap image = new Bitmap(16, 16);
+                    Graphics graphics = Graphics.FromImage(image);
                     color = (FlexColor) _grid[e.Row, e.Col];
                     SolidBrush brush = new SolidBrush((Color)color);
                     graphics.FillRectangle(brush, 0, 0, 15, 15);
+                    brush.Dispose();
                     graphics.Dispose();
                     e.Image = image;
                     e.Text = FlexColors.GetName(color);
@@ -435,22 +436,19 @@ namespace QUADATO.Harness.Report.Binders
         {
             BaseReportEntry x2 = x.ExtractRowReportEntry();
             BaseReportEntry y2 = y.ExtractRowReportEntry();
-            // Entries that are not sortable go after sortable ones, whichever direction is chosen.
-            // A null x2 skips these checks.
-            if (x2 != null)
+            // Entries that are not sortable, and rows without an entry, go after sortable ones,
+            // whichever direction is chosen; two of them compare equal.
+            if (x2 == y2)
             {
-                if (x2 == y2)
-                {
-                    return 0;
-                }
-                if (x2.Sortable == false)
-                {
-                    return 1;
-                }
-                if (y2.Sortable == false)
-                {
-                    return -1;
-                }
+                return 0;
+            }
+            if (x2 == null || x2.Sortable == false)
+            {
+                return (y2 == null || y2.Sortable == false) ? 0 : 1;
+            }
+            if (y2 == null || y2.Sortable == false)
+            {
+                return -1;
             }
             Property x0 = x2.Properties.ContainsKey(_reportFormater.SortColumnName) ?
                 x2.Properties[_reportFormater.SortColumnName] : null;

@@ -19,8 +19,18 @@ namespace C1.Win.C1FlexGrid
     public class CellStyleCollection
     {
         private readonly C1FlexGrid _grid;
+        private readonly Dictionary<string, CellStyle> _named = new Dictionary<string, CellStyle>();
         internal CellStyleCollection(C1FlexGrid grid) { _grid = grid; }
-        public CellStyle Add(string name) => new CellStyle(_grid.Font);
+
+        /// <summary>A new style, or the one already held under that name.</summary>
+        public CellStyle Add(string name)
+        {
+            if (!_named.TryGetValue(name, out CellStyle style))
+            {
+                _named[name] = style = new CellStyle(_grid.Font);
+            }
+            return style;
+        }
     }
 
     public class Row
