@@ -4,9 +4,11 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using DevComponents.DotNetBar;
 using QUADATO.Harness.Core.Controls;
+using QUADATO.Harness.Primitives.Browsers;
 using QUADATO.Harness.Primitives.Grids.FlexGrid;
 using QUADATO.Harness.Primitives.StdControls;
 using QUADATO.Harness.ProjectCore;
+using QUADATO.Harness.ProjectCore.Report;
 using QUADATO.Harness.ProjectCore.Reports.Reporters;
 using QUADATO.Harness.Report.Forms;
 using Xunit;
@@ -20,6 +22,8 @@ namespace QUADATO.Harness.Report.Tests
         {
             FlexProject project = Host.NewProject();
             File.WriteAllText(Path.Combine(project.Location, "Taken.hxr"), "");
+            string template = Path.Combine(project.Location, "Connectors.hxrt");
+            new FlexReport(project, "Connectors", typeof(ConnectorReporter)).WriteTemplateTo(template);
             var wizard = new WizNewReport("Report1", project, project.Variants[0], null);
             Ui.WhenShown<WizNewReport>(_ =>
             {
@@ -37,6 +41,23 @@ namespace QUADATO.Harness.Report.Tests
                 Button("Next >").PerformClick();
                 Button("Next >").PerformClick();
                 var types = wizard.Find<ListBox>("lbReportType");
+                string Back()
+                {
+                    Button("< Back").PerformClick();
+                    return wiz.SelectedPage.Name;
+                }
+                types.SelectedIndex = FlexReport.GetAllReporterTypes().ToList().IndexOf(typeof(HarnessesReporter));
+                Button("Next >").PerformClick();
+                Assert.Equal("wzpElConfig", wiz.SelectedPage.Name);
+                Assert.Equal("wzpReportType", Back());
+                Assert.Equal("wzpTemplate", Back());
+                wizard.Find<RadioButton>("rdbByTemplate").Checked = true;
+                wizard.Find<FileChooser>("fchTemplate").Path = template;
+                Button("Next >").PerformClick();
+                Assert.Equal("wzpHarness", wiz.SelectedPage.Name);
+                Assert.Equal("wzpTemplate", Back());
+                wizard.Find<RadioButton>("rdbEmptyNailboard").Checked = true;
+                Button("Next >").PerformClick();
                 types.SelectedIndex = FlexReport.GetAllReporterTypes().ToList().IndexOf(typeof(WireListReporter));
                 Button("Next >").PerformClick();
                 Assert.Equal("wzpHarness", wiz.SelectedPage.Name);

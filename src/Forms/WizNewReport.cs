@@ -367,8 +367,9 @@ namespace QUADATO.Harness.Report.Forms
 
             // Names are ordered with a text-and-number comparer, so numbered items sort by value
             // rather than character by character.
-            foreach (WHarness whs in _harnesses.Values.OrderBy(whs => whs.HarnessName, QUADATO.Harness.Common.StringComparer.StringComparer.TextNumberComparer_Default()))
+            foreach (KeyValuePair<string, WHarness> harness in _harnesses.OrderBy(pair => pair.Value.HarnessName, QUADATO.Harness.Common.StringComparer.StringComparer.TextNumberComparer_Default()))
             {
+                WHarness whs = harness.Value;
                 FlexFlexGrid flx;
                 // Items whose designer is neither a workspace nor a workdesk fall into the
                 // Workspace grid.
@@ -393,13 +394,14 @@ namespace QUADATO.Harness.Report.Forms
                 flx.SetCellCheck(flx.Rows.Count - 1, 0, (this._directCallFromDesigner || whs.Use) ? C1.Win.C1FlexGrid.CheckEnum.Checked : C1.Win.C1FlexGrid.CheckEnum.Unchecked);
                 flx.Rows[flx.Rows.Count - 1][1] = whs.HarnessName;
                 flx.Rows[flx.Rows.Count - 1][2] = whs.DesignerName;
-                // The id stored here is the dictionary key the Finish handler uses to find the
-                // item again.
-                flx.Rows[flx.Rows.Count - 1].UserData = whs.HarnessID;
+                // The dictionary key stored here is what the Finish handler uses to find the item
+                // again; an item without an own id has one too.
+                flx.Rows[flx.Rows.Count - 1].UserData = harness.Key;
             }
 
-            foreach (WCableUnit wcu in _cableUnits.Values.OrderBy(cu => cu.CableUnitName, QUADATO.Harness.Common.StringComparer.StringComparer.TextNumberComparer_Default()))
+            foreach (KeyValuePair<string, WCableUnit> cableUnit in _cableUnits.OrderBy(pair => pair.Value.CableUnitName, QUADATO.Harness.Common.StringComparer.StringComparer.TextNumberComparer_Default()))
             {
+                WCableUnit wcu = cableUnit.Value;
                 FlexFlexGrid flx;
                 switch (wcu.DesignerArrangeType)
                 {
@@ -418,7 +420,7 @@ namespace QUADATO.Harness.Report.Forms
                 flx.SetCellCheck(flx.Rows.Count - 1, 0, _directCallFromDesigner || wcu.Use ? C1.Win.C1FlexGrid.CheckEnum.Checked : C1.Win.C1FlexGrid.CheckEnum.Unchecked);
                 flx.Rows[flx.Rows.Count - 1][1] = wcu.CableUnitName;
                 flx.Rows[flx.Rows.Count - 1][2] = wcu.DesignerName;
-                flx.Rows[flx.Rows.Count - 1].UserData = wcu.CableUnitID;
+                flx.Rows[flx.Rows.Count - 1].UserData = cableUnit.Key;
             }
 
             // From a designer, the grid shown follows the designer's kind. Otherwise, when both
@@ -601,7 +603,7 @@ namespace QUADATO.Harness.Report.Forms
             // keep the Use value they had when the dialog was built.
             for (int i = 1; i < this.GetActiveFlexgrid().Rows.Count; i++)
             {
-                // Every data row gets its UserData set to a harness or cable unit id in
+                // Every data row gets its UserData set to a harness or cable unit dictionary key in
                 // SetControls, so the ToString call relies on rows never being added any other
                 // way.
                 uid = this.GetActiveFlexgrid().Rows[i].UserData.ToString();
@@ -665,9 +667,9 @@ namespace QUADATO.Harness.Report.Forms
 			// Is the name correct?
             if ((e.OldPage == this.wzpName) && this.TestFileCreation() == false)
 				e.Cancel = true;
-            // A template fixes the reporter type, so the report-type page is skipped.
+            // A template fixes the reporter type, so the report-type page is skipped either way.
             if ((e.NewPage.Name == this.wzpReportType.Name) && this.rdbByTemplate.Checked)
-                e.NewPage = this.wzpHarness;
+                e.NewPage = e.OldPage == this.wzpHarness ? this.wzpTemplate : this.wzpHarness;
             // From a designer, the harness page is the last step and Finish replaces Next.
             if ((e.NewPage == this.wzpHarness) && this._directCallFromDesigner)
             {
@@ -675,12 +677,13 @@ namespace QUADATO.Harness.Report.Forms
                 this.wzpHarness.FinishButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.True;
             }
 			// Harness and cable-unit reports ignore the harness selection (see GetReportSource),
-			// so their path goes to the configuration page with the configuration grid hidden.
+			// so their path goes to the configuration page with the configuration grid hidden,
+			// and back from it to the page before the harness page.
 			if (e.NewPage == this.wzpHarness)
 			{
 				if ((Reporter == typeof(CableUnitsReporter)) || (Reporter == typeof(HarnessesReporter)))
 				{
-					e.NewPage = this.wzpElConfig;
+					e.NewPage = e.OldPage != this.wzpElConfig ? this.wzpElConfig : this.rdbByTemplate.Checked ? this.wzpTemplate : this.wzpReportType;
 					this.flxElConfig.Visible = this.lblElConfig.Visible = false;
 				}
                 else

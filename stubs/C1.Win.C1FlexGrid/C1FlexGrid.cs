@@ -140,12 +140,12 @@ namespace C1.Win.C1FlexGrid
             Redraw();
         }
 
+        // Measured without the grid's own graphics: creating its window this early would leave it, under Mono, outside a parent not yet shown.
         public void AutoSizeCols()
         {
-            using (var g = CreateGraphics())
-                foreach (var col in Cols)
-                    col.Width = Rows.Max(r => TextRenderer.MeasureText(g, CellText(r, col), RowFont(r)).Width
-                        + (r.Checks.ContainsKey(col) ? 18 : 0)) + 8;
+            foreach (var col in Cols)
+                col.Width = Rows.Max(r => TextRenderer.MeasureText(CellText(r, col), RowFont(r)).Width
+                    + (r.Checks.ContainsKey(col) ? 18 : 0)) + 8;
         }
 
         public void BeginUpdate() => _updating++;

@@ -55,8 +55,7 @@ namespace QUADATO.Harness.Primitives.Grids.FlexGrid
 
         public void ScaleRows()
         {
-            using (var g = CreateGraphics())
-                Rows.DefaultSize = Math.Max(Rows.DefaultSize, TextRenderer.MeasureText(g, "Ag", Font).Height + 4);
+            Rows.DefaultSize = Math.Max(Rows.DefaultSize, TextRenderer.MeasureText("Ag", Font).Height + 4);
         }
 
         // Rows from 'first' on, non-fixed columns, as cell texts.
