@@ -668,8 +668,9 @@ namespace QUADATO.Harness.Report.Controls
                             if(StudioSettings.Instance.ExportReportHeaders == true)
                             {
                                 // With headers on, fixed rows are set to 0 so the header row is
-                                // written as data. The next line always restores one fixed row,
-                                // which assumes the grid uses exactly one.
+                                // written as data. The next line, or the catch below when the
+                                // export fails, restores one fixed row, which assumes the grid
+                                // uses exactly one.
                                 flxReportGrid.Rows.Fixed = 0;
                             }
                             flxReportGrid.ExportGridDataToXLSX(sfd.FileName, true, 0, StudioSettings.Instance.ExportReportHeaders, _flexRep.Name);
@@ -689,17 +690,19 @@ namespace QUADATO.Harness.Report.Controls
                     }
                         
                     FlexMessageBox.Info("Commands", "ioExportSucceeded", sfd.FileName);
-                    // If an exception is thrown, EndTaskGroup is not reached and the task group
-                    // started above stays open.
                     Log.EndTaskGroup();
 
                 }
             }
             catch (Exception ex)
             {
+                flxReportGrid.Rows.Fixed = 1;
                 FlexMessageBox.ShowText(FlexMessageBox.Type.Error,LRS.Instance["Studio","errExportReport","errExportReport"]);
                 Log.WriteException(ex, true);
+                // The task group of the failed export is ended here.
+                Log.EndTaskGroup();
             }
+            sfd.Dispose();
         }
 
         /// <summary>
@@ -864,6 +867,7 @@ namespace QUADATO.Harness.Report.Controls
                 CreateReportInGrid();
                 Modified = true;
             }
+            edit.Dispose();
         }
 
         /// <summary>
@@ -999,6 +1003,7 @@ namespace QUADATO.Harness.Report.Controls
                 _flexRep.ExportReportDataToExternalProcessing(sfd.FileName, programToRun.K,
                     programToRun.V);
             }
+            sfd.Dispose();
         }
 
         #region cm generovane
