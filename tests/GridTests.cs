@@ -64,7 +64,7 @@ namespace QUADATO.Harness.Report.Tests
             DocReport assembly = Host.Open(Host.NewReport(project, typeof(AssemblyReporter), "hn-1", "hn-2"));
             grid = assembly.Grid();
             grid.Rows.Count++;
-            foreach (int click in new[] { 1, 2 })
+            for (int click = 0; click < 2; click++)
             {
                 grid.ClickCell(0, grid.Col("Name"));
                 Assert.Equal(new[] { "Harness 1", "Harness 2", null }, grid.Column("Name").Skip(grid.Rows.Count - 4));
