@@ -98,67 +98,67 @@ namespace QUADATO.Harness.Report.Binders
 			ReportFormater reportFormater = new ReportFormaterAccessories();
 			reportFormater.SortColumnName = sortColumnName;
 			List<ISortableAccessoryItem> rowsToSort = items.Select((string[] item) => new TableRowSortable(item, partOfColumnIndex, nameColumnIndex, quantityColumnIndex)).ToList<ISortableAccessoryItem>();
-			SortFlags order2 = ((order == SortOrder.Ascending) ? SortFlags.Ascending : SortFlags.Descending);
-			return DoInnerSort(rowsToSort, reportFormater, order2, sortColumnIndex, sortColumnName).Cast<TableRowSortable>().Select((TableRowSortable row) => row.Row)
+			SortFlags sortFlags = ((order == SortOrder.Ascending) ? SortFlags.Ascending : SortFlags.Descending);
+			return DoInnerSort(rowsToSort, reportFormater, sortFlags, sortColumnIndex, sortColumnName).Cast<TableRowSortable>().Select((TableRowSortable row) => row.Row)
 				.ToList();
 		}
 
 		public List<BaseReportEntry> SortAccessoryReport(List<Row> rowsToSort, ReportFormater reportFormater, SortOrder order, int colNumber, string columnName)
 		{
-			SortFlags order2 = ((order == SortOrder.Ascending) ? SortFlags.Ascending : SortFlags.Descending);
-			List<ISortableAccessoryItem> rowsToSort2 = rowsToSort.Select((Row row) => new AccessorySortableRow(row)).ToList<ISortableAccessoryItem>();
-			return (from row in DoInnerSort(rowsToSort2, reportFormater, order2, colNumber, columnName).Cast<AccessorySortableRow>().ToList()
+			SortFlags sortFlags = ((order == SortOrder.Ascending) ? SortFlags.Ascending : SortFlags.Descending);
+			List<ISortableAccessoryItem> sortableRows = rowsToSort.Select((Row row) => new AccessorySortableRow(row)).ToList<ISortableAccessoryItem>();
+			return (from row in DoInnerSort(sortableRows, reportFormater, sortFlags, colNumber, columnName).Cast<AccessorySortableRow>().ToList()
 				select row.ReportEntry).ToList();
 		}
 
 		private List<AccessoryReportItem> CreateSortableStructure(List<ISortableAccessoryItem> rowsToSort)
 		{
-			List<ISortableAccessoryItem> list = new List<ISortableAccessoryItem>(rowsToSort);
+			List<ISortableAccessoryItem> remaining = new List<ISortableAccessoryItem>(rowsToSort);
 			List<AccessoryReportItem> result = new List<AccessoryReportItem>();
-			int num = 0;
-			AccessoryReportItem accessoryReportItem = null;
+			int index = 0;
+			AccessoryReportItem othersItem = null;
 			// The index is reset to 0 after every removal because the list shrinks and earlier
 			// rows may now become reachable.
-			while (list.Any() && num < list.Count)
+			while (remaining.Any() && index < remaining.Count)
 			{
-				ISortableAccessoryItem sortableAccessoryItem = list[num];
+				ISortableAccessoryItem sortableAccessoryItem = remaining[index];
 				if (sortableAccessoryItem.IsRowOthers)
 				{
-					result.Add(new AccessoryReportItem(list[num]));
-					accessoryReportItem = result.Last();
-					list.RemoveAt(num);
-					num = 0;
+					result.Add(new AccessoryReportItem(remaining[index]));
+					othersItem = result.Last();
+					remaining.RemoveAt(index);
+					index = 0;
 				}
 				else if (sortableAccessoryItem.MasterID.IsNullOrEmpty())
 				{
-					result.Add(new AccessoryReportItem(list[num]));
-					list.RemoveAt(num);
-					AddAccessories(list, sortableAccessoryItem, result.Last());
-					num = 0;
+					result.Add(new AccessoryReportItem(remaining[index]));
+					remaining.RemoveAt(index);
+					AddAccessories(remaining, sortableAccessoryItem, result.Last());
+					index = 0;
 				}
 				else
 				{
-					num++;
+					index++;
 				}
 			}
 			// Rows left over have a MasterID that matched no top-level row; they are attached
 			// under the others row when one exists and are otherwise dropped.
-			if (accessoryReportItem != null && list.Any())
+			if (othersItem != null && remaining.Any())
 			{
-				AddAccessories(list, accessoryReportItem.Item, accessoryReportItem);
+				AddAccessories(remaining, othersItem.Item, othersItem);
 			}
 			return result;
 		}
 
 		private List<ISortableAccessoryItem> FlattenStructure(List<AccessoryReportItem> topLevel)
 		{
-			List<ISortableAccessoryItem> list = new List<ISortableAccessoryItem>();
+			List<ISortableAccessoryItem> flatList = new List<ISortableAccessoryItem>();
 			foreach (AccessoryReportItem item in topLevel)
 			{
-				list.Add(item.Item);
-				Recurse(item, list);
+				flatList.Add(item.Item);
+				Recurse(item, flatList);
 			}
-			return list;
+			return flatList;
 			// Depth-first order: each item is followed straight away by its whole accessory
 			// subtree.
 			void Recurse(AccessoryReportItem parent, List<ISortableAccessoryItem> addHere)
@@ -173,34 +173,33 @@ namespace QUADATO.Harness.Report.Binders
 
 		private void AddAccessories(List<ISortableAccessoryItem> source, ISortableAccessoryItem master, AccessoryReportItem masterInStructure)
 		{
-			bool flag = true;
-			int num = 0;
-			while (flag && num < source.Count)
+			bool scanning = true;
+			int index = 0;
+			while (scanning && index < source.Count)
 			{
-				flag = false;
-				if (num < source.Count)
+				scanning = false;
+				if (index < source.Count)
 				{
-					ISortableAccessoryItem sortableAccessoryItem = source[num];
-					string masterID = source[num].MasterID;
-					string text = masterID;
+					ISortableAccessoryItem sortableAccessoryItem = source[index];
+					string masterID = source[index].MasterID;
 					// An accessory matches when its MasterID ends with the master's ID, for
 					// example MasterID "A.B.17" matches master ID "17". Under the others row, any
 					// row with a non-empty MasterID matches.
-					if (text == null || text.Length <= 0 || (!text.EndsWith(master.ID) && !master.IsRowOthers))
+					if (masterID == null || masterID.Length <= 0 || (!masterID.EndsWith(master.ID) && !master.IsRowOthers))
 					{
-						num++;
-						flag = true;
+						index++;
+						scanning = true;
 						continue;
 					}
-					AccessoryReportItem masterInStructure2 = masterInStructure.AddAccessory(sortableAccessoryItem);
+					AccessoryReportItem accessoryInStructure = masterInStructure.AddAccessory(sortableAccessoryItem);
 					// The item is removed from the source before recursing so that it cannot be
 					// claimed twice, which also ends the recursion.
-					source.RemoveAt(num);
-					AddAccessories(source, sortableAccessoryItem, masterInStructure2);
-					flag = true;
+					source.RemoveAt(index);
+					AddAccessories(source, sortableAccessoryItem, accessoryInStructure);
+					scanning = true;
 					// The scan restarts from 0 because the recursive call may have removed rows
 					// before the current index.
-					num = 0;
+					index = 0;
 				}
 			}
 		}
@@ -212,15 +211,15 @@ namespace QUADATO.Harness.Report.Binders
 		private void Sort(List<AccessoryReportItem> report, int numberOfElements, AccessoryReportItemComparer comparer)
 		{
 			report.Sort(comparer);
-			List<List<AccessoryReportItem>> list = new List<List<AccessoryReportItem>>(numberOfElements);
-			list.AddRange(report.Select((AccessoryReportItem topLevelItem) => topLevelItem.Accessories));
-			while (list.Any())
+			List<List<AccessoryReportItem>> level = new List<List<AccessoryReportItem>>(numberOfElements);
+			level.AddRange(report.Select((AccessoryReportItem topLevelItem) => topLevelItem.Accessories));
+			while (level.Any())
 			{
-				foreach (List<AccessoryReportItem> item in list)
+				foreach (List<AccessoryReportItem> accessoryList in level)
 				{
-					item.Sort(comparer);
+					accessoryList.Sort(comparer);
 				}
-				list = list.SelectMany((List<AccessoryReportItem> accessories) => accessories.Select((AccessoryReportItem acc) => acc.Accessories)).ToList();
+				level = level.SelectMany((List<AccessoryReportItem> accessories) => accessories.Select((AccessoryReportItem acc) => acc.Accessories)).ToList();
 			}
 		}
 	}
