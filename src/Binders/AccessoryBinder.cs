@@ -28,11 +28,11 @@ namespace QUADATO.Harness.Report.Binders
             List<Row> allRows = GetAllRows(); // 0 - is FlexBinderRep.FixedRow
 
             (List<Row> rows,
-                List<Row> summRows,
-                List<Row> emptyRows)
+                List<Row> skippedStartRows,
+                List<Row> skippedEndRows)
                 = this.RemoveRowsAtStartEnd(allRows, 1, 1); // 0 - summary row; 1 - header row
 
-            AccessoryReportComparer cableReportComparer = new AccessoryReportComparer();
+            AccessoryReportComparer accessoryReportComparer = new AccessoryReportComparer();
 
             // The grid column index includes fixed columns. With Cols.Fixed = 1, column 3 maps to
             // RepColumns[2].
@@ -42,15 +42,15 @@ namespace QUADATO.Harness.Report.Binders
             SortOrder sortOrder = order == SortFlags.Ascending ? SortOrder.Ascending : SortOrder.Descending;
 
             List<BaseReportEntry> result =
-                cableReportComparer.SortAccessoryReport(rows, reportFormater, sortOrder, column, reportHeader);
+                accessoryReportComparer.SortAccessoryReport(rows, reportFormater, sortOrder, column, reportHeader);
 
 
             // add skipped rows back and rebuild DataSource
 
-            result.InsertRange(0, summRows.Select(row => row.ExtractRowReportEntry()).WhereNotNull());
+            result.InsertRange(0, skippedStartRows.Select(row => row.ExtractRowReportEntry()).WhereNotNull());
             // The first row's entry goes back before the sorted entries and the last row's entry
             // after them. Null entries are dropped.
-            result.InsertRange(result.Count, emptyRows.Select(row => row.ExtractRowReportEntry()).WhereNotNull());
+            result.InsertRange(result.Count, skippedEndRows.Select(row => row.ExtractRowReportEntry()).WhereNotNull());
 
             (DataSource as ReportFormaterAccessories).SetData(result);
 
@@ -81,20 +81,20 @@ namespace QUADATO.Harness.Report.Binders
         /// Это также позволяет алгоритму сортировки не обратить внимание на пустые (особенно в начале и конце таблицы)
         /// строки таблицы свойств, пустые строки которых нарушают алгоритм сортировки
         /// </summary>
-        private (List<Row> rows, List<Row> skippedStartRows, List<Row> skippedEndRows) RemoveRowsAtStartEnd(List<Row> allRows, int skipRowsAtStart, int ommitRowsAtEnd)
+        private (List<Row> rows, List<Row> skippedStartRows, List<Row> skippedEndRows) RemoveRowsAtStartEnd(List<Row> allRows, int skipRowsAtStart, int skipRowsAtEnd)
         {
             // Works on a copy, so allRows is left unchanged. allRows must have at least
-            // skipRowsAtStart + ommitRowsAtEnd rows, or GetRange throws.
+            // skipRowsAtStart + skipRowsAtEnd rows, or GetRange throws.
             List<Row> rows = new List<Row>(allRows.Count);
             rows.AddRange(allRows);
 
             List<Row> topRows = allRows.GetRange(0, skipRowsAtStart);
-            List<Row> bottomRows = allRows.GetRange(allRows.Count - ommitRowsAtEnd, ommitRowsAtEnd);
+            List<Row> bottomRows = allRows.GetRange(allRows.Count - skipRowsAtEnd, skipRowsAtEnd);
 
             //remove skipped rows
             rows.RemoveRange(0, skipRowsAtStart);
             // The count here has already been reduced by the first removal.
-            rows.RemoveRange(rows.Count - ommitRowsAtEnd, ommitRowsAtEnd);
+            rows.RemoveRange(rows.Count - skipRowsAtEnd, skipRowsAtEnd);
 
             return (rows, topRows, bottomRows);
         }
