@@ -200,7 +200,6 @@ namespace QUADATO.Harness.Report.Binders
                         if (reportColumn.ColumnFormat == ColumnFormating.BrushType)
                         {
                             gridRow[colNr] =
-                                (FlexColor)
                                 gridRowData.Data.UserDefinedProperties[reportColumn.ColumnID].ReturnValueByType();
                         }
                         else if (reportColumn.ColumnFormat == ColumnFormating.BoolCross)
@@ -238,9 +237,9 @@ namespace QUADATO.Harness.Report.Binders
             }
         }
 
-        protected override RowData<BaseReportEntry> CreateNewRowData(BaseReportEntry D)
+        protected override RowData<BaseReportEntry> CreateNewRowData(BaseReportEntry reportEntry)
         {
-            return new RowData<BaseReportEntry>(D, 0);
+            return new RowData<BaseReportEntry>(reportEntry, 0);
         }
 
         /// <summary>
@@ -415,7 +414,7 @@ namespace QUADATO.Harness.Report.Binders
         {
             // Only the Descending bit of the flags is used. Any other flag combination sorts
             // ascending.
-            this._descending = (((int)order & (int)SortFlags.Descending) != 0);
+            this._descending = ((order & SortFlags.Descending) != 0);
             _colNr = colNumber;
             _reportFormater = reportFormater;
         }
@@ -434,60 +433,58 @@ namespace QUADATO.Harness.Report.Binders
 
         public int Compare(Row x, Row y)
         {
-            BaseReportEntry x2 = x.ExtractRowReportEntry();
-            BaseReportEntry y2 = y.ExtractRowReportEntry();
+            BaseReportEntry xEntry = x.ExtractRowReportEntry();
+            BaseReportEntry yEntry = y.ExtractRowReportEntry();
             // Entries that are not sortable, and rows without an entry, go after sortable ones,
             // whichever direction is chosen; two of them compare equal.
-            if (x2 == y2)
+            if (xEntry == yEntry)
             {
                 return 0;
             }
-            if (x2 == null || x2.Sortable == false)
+            if (xEntry == null || xEntry.Sortable == false)
             {
-                return (y2 == null || y2.Sortable == false) ? 0 : 1;
+                return (yEntry == null || yEntry.Sortable == false) ? 0 : 1;
             }
-            if (y2 == null || y2.Sortable == false)
+            if (yEntry == null || yEntry.Sortable == false)
             {
                 return -1;
             }
-            Property x0 = x2.Properties.ContainsKey(_reportFormater.SortColumnName) ?
-                x2.Properties[_reportFormater.SortColumnName] : null;
-            Property x1 = y2.Properties.ContainsKey(_reportFormater.SortColumnName) ?
-                y2.Properties[_reportFormater.SortColumnName] : null;
+            Property xProperty = xEntry.Properties.ContainsKey(_reportFormater.SortColumnName) ?
+                xEntry.Properties[_reportFormater.SortColumnName] : null;
+            Property yProperty = yEntry.Properties.ContainsKey(_reportFormater.SortColumnName) ?
+                yEntry.Properties[_reportFormater.SortColumnName] : null;
 
             // Text properties are compared by the cell's displayed value, with an empty cell
             // treated as an empty string. The sort key is the formatter's SortColumnName, not
             // _colNr.
-            if (x0 != null && x0.PropDef.UnitClass.Type == UNIT_CLASS.UNIT_CLASS_TEXT
-                 || x1 != null && x1.PropDef.UnitClass.Type == UNIT_CLASS.UNIT_CLASS_TEXT)
+            if (xProperty != null && xProperty.PropDef.UnitClass.Type == UNIT_CLASS.UNIT_CLASS_TEXT
+                 || yProperty != null && yProperty.PropDef.UnitClass.Type == UNIT_CLASS.UNIT_CLASS_TEXT)
             {
-                object s1 = x[_colNr];
-                if (s1 == null)
+                object xValue = x[_colNr];
+                if (xValue == null)
                 {
-                    s1 = String.Empty;
+                    xValue = String.Empty;
                 }
-                object s2 = y[_colNr];
-                if (s2 == null)
+                object yValue = y[_colNr];
+                if (yValue == null)
                 {
-                    s2 = String.Empty;
+                    yValue = String.Empty;
                 }
 
-                string ss1 = s1.ToString();
-                string ss2 = s2.ToString();
-                return CompareText(ss1, ss2);
+                return CompareText(xValue.ToString(), yValue.ToString());
             }
 
-            if (x0 != null && x1 != null)
+            if (xProperty != null && yProperty != null)
             {
-                return CompareFloatingPointValue(x0.ValueHolder.NumVal, x1.ValueHolder.NumVal);
+                return CompareFloatingPointValue(xProperty.ValueHolder.NumVal, yProperty.ValueHolder.NumVal);
             }
             // A missing value sorts after present values when ascending and before them when
             // descending.
-            if (x0 == null && x1 != null)
+            if (xProperty == null && yProperty != null)
             {
                 return _descending ? -1 : 1;
             }
-            if (x1 == null && x0 != null)
+            if (yProperty == null && xProperty != null)
             {
                 return _descending ? 1 : -1;
             }
