@@ -429,7 +429,7 @@ namespace QUADATO.Harness.Report.Controls
                                 if (!(ws is FlexWorkspace) || Lamparna.Instance.IsWorkspaceAvailable())
                                 {
                                     //"report goto to source object" event is not documented -- unknown use case
-                                    EventProvider.Instance.Invoke(NamedEvents.ReportGotoSourceObject, (object)_flexRep, new object[] { ws });
+                                    EventProvider.Instance.Invoke(NamedEvents.ReportGotoSourceObject, _flexRep, new object[] { ws });
                                     // If the document's reader is not on, the search stops here,
                                     // so later documents in the list are never tried.
                                     if (ws.ReaderStatus != DataReaderStatus.ReaderOn)
@@ -442,9 +442,8 @@ namespace QUADATO.Harness.Report.Controls
                                     // before anything is added, so only the occurrences for this
                                     // row end up selected.
                                     ws.SelectSet.Clear();
-                                    string str = rowData.OrigID;
                                     List<BaseOccurrence> occurrenceList = new List<BaseOccurrence>();
-                                    BaseOccurrence item = SelfControler<BaseOccurrence>.FindInstance(str);
+                                    BaseOccurrence item = SelfControler<BaseOccurrence>.FindInstance(rowData.OrigID);
                                     if (item != null && ws.IsOccRegistered(item))
                                     {
                                         EventProvider.Instance.Invoke(NamedEvents.GridToSourceBegin, this);
@@ -506,7 +505,7 @@ namespace QUADATO.Harness.Report.Controls
             }
             OccAttachedPart attachedPart = targetOcc as OccAttachedPart;
             OccAttachedPartEC attachedPartEC = targetOcc as OccAttachedPartEC;
-            BaseEncapsulatedOcc Enc = targetOcc as BaseEncapsulatedOcc;
+            BaseEncapsulatedOcc encapsulatedOcc = targetOcc as BaseEncapsulatedOcc;
             // Collects the live occurrences behind every part row in this report. Entries whose
             // OrigID no longer resolves are dropped by WhereNotNull.
             var rootInstancesInReport = _flexRep.Parts.Select(entry => SelfControler<BaseOccurrence>.FindInstance(entry.OrigID)).WhereNotNull().ToHashSet();
@@ -516,13 +515,13 @@ namespace QUADATO.Harness.Report.Controls
             var master = ((AccessoryReporter)_flexRep.Reporter).GetMasters(targetOcc,rootInstancesInReport);
             if (master == null)
             {
-                master = attachedPart?.MasterOccurrence ?? attachedPartEC?.MasterOccurrence ?? Enc?.MasterOccurrence;
+                master = attachedPart?.MasterOccurrence ?? attachedPartEC?.MasterOccurrence ?? encapsulatedOcc?.MasterOccurrence;
             }
             if (master != null)
             {
                 // At least one of the three casts is non-null here, because this method is only
                 // called for those three types.
-                var attachedPartOrEC = (BaseOccurrence)attachedPart ?? attachedPartEC ?? Enc;
+                var attachedPartOrEC = (BaseOccurrence)attachedPart ?? attachedPartEC ?? encapsulatedOcc;
                 ZoomToNonGraphicalAccessory(master, attachedPartOrEC);
             }
         }
@@ -554,7 +553,7 @@ namespace QUADATO.Harness.Report.Controls
         /// <param name="occurrences">The occurrences.</param>
         private void AddToDesignerSelectSet(FlexDesigner designerDoc, List<BaseOccurrence> occurrences)
         {
-            List<BaseOccurrence> check = new List<BaseOccurrence>();
+            List<BaseOccurrence> registered = new List<BaseOccurrence>();
             foreach (BaseOccurrence occ in occurrences)
             {
                 // Null occurrences from FindInstance, and any not registered in their own
@@ -562,10 +561,10 @@ namespace QUADATO.Harness.Report.Controls
                 if (occ?.GetParentOrganizer()?.IsOccRegistered(occ) == true)
                 {
                     occ.SetVisibility(true, null);
-                    check.Add(occ);
+                    registered.Add(occ);
                 }
             }
-            designerDoc.SelectSet.Add(check);
+            designerDoc.SelectSet.Add(registered);
         }
 
         /// <summary>
@@ -806,13 +805,13 @@ namespace QUADATO.Harness.Report.Controls
                 if (_transDictSettings.Enabled)
                 {
                     Singleton<UserTranslation>.Instance.Load(StudioSettings.Instance.TranslationDictionaryPath);
-                    foreach (UserTranslation.LangVariant variant2 in Singleton<UserTranslation>.Instance.LoadedLanguageVariants)
+                    foreach (UserTranslation.LangVariant loadedVariant in Singleton<UserTranslation>.Instance.LoadedLanguageVariants)
                     {
                         // There is no break, so if several loaded variants share the shortcut, the
                         // last one wins.
-                        if (variant2.Shortcut == _transDictSettings.LanguageShortCut)
+                        if (loadedVariant.Shortcut == _transDictSettings.LanguageShortCut)
                         {
-                            variant = variant2;
+                            variant = loadedVariant;
                         }
                     }
                 }
@@ -851,8 +850,8 @@ namespace QUADATO.Harness.Report.Controls
         /// </summary>
         private void ConfigReport()
         {
-            var edit = _flexRep.Reporter.Formater.CreateEditor();
-            if (edit.ShowDialog() == DialogResult.OK)
+            var editor = _flexRep.Reporter.Formater.CreateEditor();
+            if (editor.ShowDialog() == DialogResult.OK)
             {
                 // The flag is cleared only after UpdateReport has run, so the next editor session
                 // starts from false.
@@ -867,7 +866,7 @@ namespace QUADATO.Harness.Report.Controls
                 CreateReportInGrid();
                 Modified = true;
             }
-            edit.Dispose();
+            editor.Dispose();
         }
 
         /// <summary>
@@ -875,13 +874,13 @@ namespace QUADATO.Harness.Report.Controls
         /// </summary>
         private void UpdateReport()
         {
-            ProgressForm _pForm = new ProgressForm();
+            ProgressForm progressForm = new ProgressForm();
             // UpdateReportProgress runs through the progress form. The call to Dispose afterwards
             // swallows any exception.
-            _pForm.Run(LRS.Instance["Report", "ReportUpdate", "ReportUpdate"], UpdateReportProgress, this.ParentForm);
+            progressForm.Run(LRS.Instance["Report", "ReportUpdate", "ReportUpdate"], UpdateReportProgress, this.ParentForm);
             try
             {
-                _pForm.Dispose();
+                progressForm.Dispose();
             }
             catch(Exception) { }
         }
