@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using QUADATO.Harness.Common.Actions;
 using QUADATO.Harness.ProjectCore;
@@ -55,11 +54,9 @@ namespace QUADATO.Harness.Report.Controls
 
         public void UpdateContent()
         {
-            bool enabled = true;
-
             // The report-level check seeds the flag; the row loop below can only clear it, never
             // set it back to true.
-            enabled = FlexReport.IsUpToDate(_flexRep);
+            bool enabled = FlexReport.IsUpToDate(_flexRep);
 
             foreach (Row row in srcsGrid.Rows)
             {
@@ -140,10 +137,6 @@ namespace QUADATO.Harness.Report.Controls
             srcsGrid.Rows.RemoveRange(1, srcsGrid.Rows.Count - 1);
             foreach (ReportSource source in _flexRep.ReportSources)
             {
-                var sbExpos = new StringBuilder();
-                var sbDiagram = new StringBuilder();
-                var sbTopologyDiagram = new StringBuilder();
-
                 // Only harness sources get a grid row, so the row count can be lower than
                 // ReportSources.Count and row indices do not follow list positions.
                 if (source.SourceType == DerivationSourceDataType.Harness)
@@ -264,8 +257,7 @@ namespace QUADATO.Harness.Report.Controls
                 if (row.Selected)
                 {
                     // UserData is set on data rows only, so a selected header row would fail here.
-                    string itemValue = row.UserData.ToString();
-                    guidsToRemove.Add(itemValue);
+                    guidsToRemove.Add(row.UserData.ToString());
                 }
             }
             // Nothing is changed and no event is raised when no row is selected.
@@ -286,9 +278,9 @@ namespace QUADATO.Harness.Report.Controls
             foreach (ReportSource source in _flexRep.ReportSources)
             {
                 match = false;
-                foreach (string itemsToRemove in guidsToRemove)
+                foreach (string guidToRemove in guidsToRemove)
                 {
-                    if (source.ReportedObjectID == itemsToRemove)
+                    if (source.ReportedObjectID == guidToRemove)
                     {
                         match = true;
                         break;
@@ -322,7 +314,7 @@ namespace QUADATO.Harness.Report.Controls
 
         #endregion
 
-        #region C0MPONENTS_CODE
+        #region COMPONENTS_CODE
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
