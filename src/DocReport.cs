@@ -22,11 +22,6 @@ using QUADATO.Harness.AppCore.Controls;
 using QUADATO.Harness.Report.Controls;
 using QUADATO.Harness.Report.Commands;
 
-using QUADATO.Harness.AppCore;
-
-using QUADATO.Harness.ProjectCore;
-
-
 using QUADATO.Harness.Primitives;
 #endregion
 
@@ -195,7 +190,7 @@ namespace QUADATO.Harness.Report
             }
         }
 
-        private void acSaveAsTempl_Execute(object sender, System.EventArgs e)
+        private void acSaveAsRepTempl_Execute(object sender, System.EventArgs e)
         {
             CmdRepSaveAsTemplate cmd = new CmdRepSaveAsTemplate(_flexReport, this);
             cmd.Execute();
@@ -270,7 +265,7 @@ namespace QUADATO.Harness.Report
             this.acSaveAsRepTempl.Name = "acSaveAsRepTempl";
             this.acSaveAsRepTempl.Text = "Save As Template";
             this.acSaveAsRepTempl.ToolTipText = "Saves this report as a template";
-            this.acSaveAsRepTempl.Execute += new System.EventHandler(this.acSaveAsTempl_Execute);
+            this.acSaveAsRepTempl.Execute += new System.EventHandler(this.acSaveAsRepTempl_Execute);
             // 
             // DocReport
             // 
