@@ -62,18 +62,18 @@ namespace QUADATO.Harness.Report.Forms
                 {
                     if (this._designer == null)
                     {
-                        bool cont = false;
+                        bool alreadyUsed = false;
                         // An item already reported as a Main source is skipped so it cannot be
                         // added twice.
                         foreach (ReportSource rs in usedSources)
                             if (rs.SourceType == DerivationSourceDataType.Main && rs.ReportedObjectID == whs.Key)
                             {
-                                cont = true;
+                                alreadyUsed = true;
                                 break;
                             }
-                        if (!cont)
+                        if (!alreadyUsed)
                             this._harnesses.Add(whs.Key, whs.Value);
-                        cont = false;
+                        alreadyUsed = false;
                         continue;
                     }
                 }
@@ -81,21 +81,21 @@ namespace QUADATO.Harness.Report.Forms
 
             if (cableunits) 
             {
-                foreach (var whs in this._project.GetCableUnitsDescriptors(this._variant))
+                foreach (var wcu in this._project.GetCableUnitsDescriptors(this._variant))
                 {
                     if (this._designer == null)
                     {
-                        bool cont = false;
+                        bool alreadyUsed = false;
                         foreach (ReportSource rs in usedSources)
-                            if (rs.SourceType == DerivationSourceDataType.Main && rs.ReportedObjectID == whs.Key)
+                            if (rs.SourceType == DerivationSourceDataType.Main && rs.ReportedObjectID == wcu.Key)
                             {
-                                cont = true;
+                                alreadyUsed = true;
                                 break;
                             }
                         // Cable units must also report themselves valid to be offered.
-                        if (!cont && whs.Value.IsValid)
-                            this._cableUnits.Add(whs.Key, whs.Value);
-                        cont = false;
+                        if (!alreadyUsed && wcu.Value.IsValid)
+                            this._cableUnits.Add(wcu.Key, wcu.Value);
+                        alreadyUsed = false;
                         continue;
                     }
                 }
@@ -121,19 +121,19 @@ namespace QUADATO.Harness.Report.Forms
 		/// for that designer is used. With a designer given, only items belonging to that designer
 		/// are listed.
 		/// </summary>
-		public WizNewReport(string reportName, FlexProject project, FlexVariant variant, FlexDesigner workspace)
+		public WizNewReport(string reportName, FlexProject project, FlexVariant variant, FlexDesigner designer)
 		{
 			this.InitializeComponent();
 			this._project = project;
 			this._variant = variant;
-			this._designer = workspace;
+			this._designer = designer;
             if (variant == null)
             {
                 this._directCallFromDesigner = true;
                 if (this._designer != null)
                 {
                     this._selectedElConfigId = this._designer.CurrentElConfigurationID;
-                    this._designer = workspace;
+                    this._designer = designer;
                     // Index 0 assumes the project returns at least one variant for this designer.
                     this._variant = this._project.GetVariants(this._designer)[0];    
                 }
@@ -161,17 +161,17 @@ namespace QUADATO.Harness.Report.Forms
                     continue;
                 }
 
-			    foreach (var whs in this._project.GetCableUnitsDescriptors(this._variant))
+			    foreach (var wcu in this._project.GetCableUnitsDescriptors(this._variant))
 			    {
 				    if (this._designer == null)
 				    {
                         // The validity check applies only when no designer is given.
-                        if(whs.Value.IsValid)
-                            this._cableUnits.Add(whs.Key, whs.Value);
+                        if(wcu.Value.IsValid)
+                            this._cableUnits.Add(wcu.Key, wcu.Value);
 				    }
 				    else
-                        if (whs.Value.DesignerID == this._designer.ID)
-                            this._cableUnits.Add(whs.Key, whs.Value);
+                        if (wcu.Value.DesignerID == this._designer.ID)
+                            this._cableUnits.Add(wcu.Key, wcu.Value);
                     continue;
 			    }
             }
@@ -258,9 +258,9 @@ namespace QUADATO.Harness.Report.Forms
 			if (this.Reporter == typeof(CableUnitsReporter))
 			{
 				this._cableUnits = new Dictionary<string, WCableUnit>();
-				foreach (var whs in this._project.GetCableUnitsDescriptors(this._variant))
-					if (whs.Value.IsValid)
-						this._cableUnits.Add(whs.Key, whs.Value);
+				foreach (var wcu in this._project.GetCableUnitsDescriptors(this._variant))
+					if (wcu.Value.IsValid)
+						this._cableUnits.Add(wcu.Key, wcu.Value);
 			}
 
             List<ReportSource> lst = new List<ReportSource>();
@@ -453,12 +453,12 @@ namespace QUADATO.Harness.Report.Forms
             this.flxHarnessDSK.ScaleRows();
             this.flxHarnessDSK.AutoSizeCols();
 
-			var dic = new Dictionary<int, Type>();
+			var reporterTypes = new Dictionary<int, Type>();
 			// The key is the index returned by Items.Add, so list position and reporter type stay
 			// aligned as long as items are only added here.
-			foreach (var rep in FlexReport.GetAllReporterTypes())
-				dic.Add(this.lbReportType.Items.Add(Singleton<LRS>.Instance["Report", rep.ToString(), rep.ToString()]), rep);
-			this.lbReportType.Tag = dic;
+			foreach (var reporterType in FlexReport.GetAllReporterTypes())
+				reporterTypes.Add(this.lbReportType.Items.Add(Singleton<LRS>.Instance["Report", reporterType.ToString(), reporterType.ToString()]), reporterType);
+			this.lbReportType.Tag = reporterTypes;
 			// Selecting index 0 assumes at least one reporter type exists; with none the setter
 			// would throw.
 			this.lbReportType.SelectedIndex = 0;
@@ -491,16 +491,16 @@ namespace QUADATO.Harness.Report.Forms
             this.flxElConfig.Rows[1][1] = Singleton<LRS>.Instance["Studio", "AllConfigurations", "AllConfigurations"];
             this.flxElConfig.Rows[1][2] = Singleton<LRS>.Instance["Nailboard", "ElConfigDescription", "ElConfigDescription"];
             this.flxElConfig.Rows[1].UserData = null;
-            int number = 1;
+            int row = 1;
             if (this._variant != null)
                 foreach (var ec in this._variant.ElConfigurations)
                 {
                     // The pre-increment puts the first configuration at row 2, right after the
                     // "All configurations" row.
-                    this.flxElConfig.SetCellCheck(++number, 0, C1.Win.C1FlexGrid.CheckEnum.Unchecked);
-                    this.flxElConfig.Rows[number][1] = ec.Name;
-                    this.flxElConfig.Rows[number][2] = ec.Description;
-                    this.flxElConfig.Rows[number].UserData = ec.Id;
+                    this.flxElConfig.SetCellCheck(++row, 0, C1.Win.C1FlexGrid.CheckEnum.Unchecked);
+                    this.flxElConfig.Rows[row][1] = ec.Name;
+                    this.flxElConfig.Rows[row][2] = ec.Description;
+                    this.flxElConfig.Rows[row].UserData = ec.Id;
                 }
             this.flxElConfig.AutoSizeCols();
 
@@ -610,7 +610,7 @@ namespace QUADATO.Harness.Report.Forms
                 if (this._harnesses.ContainsKey(uid))
                 {
                     WHarness wh = this._harnesses[uid];
-                    wh.Use = this.GetActiveFlexgrid().GetCellCheck(i, 0) == C1.Win.C1FlexGrid.CheckEnum.Checked ? true : false;
+                    wh.Use = this.GetActiveFlexgrid().GetCellCheck(i, 0) == C1.Win.C1FlexGrid.CheckEnum.Checked;
                     // A cable-unit report never takes harnesses as main sources, whatever the user
                     // checked.
                     if (Reporter == typeof(CableUnitsReporter))
@@ -622,7 +622,7 @@ namespace QUADATO.Harness.Report.Forms
                 if (this._cableUnits.ContainsKey(uid))
                 {
                     WCableUnit wcu = this._cableUnits[uid];
-					wcu.Use = this.GetActiveFlexgrid().GetCellCheck(i, 0) == C1.Win.C1FlexGrid.CheckEnum.Checked ? true : false;
+					wcu.Use = this.GetActiveFlexgrid().GetCellCheck(i, 0) == C1.Win.C1FlexGrid.CheckEnum.Checked;
 					// A harness report never takes cable units, whatever the user checked.
 					if (Reporter == typeof(HarnessesReporter))
 						wcu.Use = false;
@@ -785,18 +785,17 @@ namespace QUADATO.Harness.Report.Forms
             this._killEvent = true;
             // Starts true only when there is at least one data row, so an empty grid shows the box
             // neither checked nor indeterminate but unchecked.
-            bool indetermined = flexHarness.Rows.Count > 1;
-            bool @unchecked = true;
-            if (col == 0) // Is the checkbox at the first collumn?
+            bool allChecked = flexHarness.Rows.Count > 1;
+            bool allUnchecked = true;
+            if (col == 0) // Is the checkbox at the first column?
             {
                 this.chkAllHarnesses.Enabled = flexHarness.Rows.Count > 1;
                 for (int row = 1; row < flexHarness.Rows.Count; row++)
                 {
-                    // Despite its name this flag ends true only when every data row is checked.
-                    indetermined &= flexHarness.GetCellCheck(row, 0) == C1.Win.C1FlexGrid.CheckEnum.Checked;
-                    @unchecked &= flexHarness.GetCellCheck(row, 0) == C1.Win.C1FlexGrid.CheckEnum.Unchecked;
+                    allChecked &= flexHarness.GetCellCheck(row, 0) == C1.Win.C1FlexGrid.CheckEnum.Checked;
+                    allUnchecked &= flexHarness.GetCellCheck(row, 0) == C1.Win.C1FlexGrid.CheckEnum.Unchecked;
                 }
-                if (indetermined)
+                if (allChecked)
                 {
                     // Each early return must clear the mute flag, or all later grid and checkbox
                     // events would be ignored.
@@ -804,7 +803,7 @@ namespace QUADATO.Harness.Report.Forms
                     this._killEvent = false;
                     return;
                 }
-                else if (@unchecked)
+                else if (allUnchecked)
                 {
                     this.chkAllHarnesses.CheckState = System.Windows.Forms.CheckState.Unchecked;
                     this._killEvent = false;
